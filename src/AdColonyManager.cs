@@ -1,0 +1,8 @@
+using RGAdWaterfall;
+
+/// <summary>
+/// Ad colony manager.
+/// </summary>
+public class AdColonyManager : RGAdSDKManager
+{
+}

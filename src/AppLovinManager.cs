@@ -1,0 +1,8 @@
+using RGAdWaterfall;
+
+/// <summary>
+/// App lovin manager.
+/// </summary>
+public class AppLovinManager : RGAdSDKManager
+{
+}

@@ -1,0 +1,8 @@
+using RGAdWaterfall;
+
+/// <summary>
+/// Fuseboxx manager.
+/// </summary>
+public class FuseboxxManager : RGAdSDKManager
+{
+}

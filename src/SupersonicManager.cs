@@ -1,0 +1,8 @@
+using RGAdWaterfall;
+
+/// <summary>
+/// Supersonic manager.
+/// </summary>
+public class SupersonicManager : RGAdSDKManager
+{
+}
