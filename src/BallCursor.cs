@@ -32,7 +32,7 @@ public class BallCursor : MonoBehaviour {
 	private static BallCursor _instance = null;
 
 	int PedalFingerId;
-	int mousecount;
+	int mousecount = -1;
 
 	public bool checkTap = false;
 

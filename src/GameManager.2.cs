@@ -1,6 +1,5 @@
 using UnityEngine;
 using ZalreLia;
-using P31;
 
 public partial class GameManager : MonoBehaviour
 {

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using GreedyGame.Commons;
 using GreedyGame.Runtime;
-using ZalreLia.AdNetwork;
 
 public partial class GameManager : MonoBehaviour
 {

@@ -1,9 +1,4 @@
 using System;
-using Assets.Scripts;
-using com.jalterix.helper;
-using ZalreLia.Analytics;
-using ZalreLia.AndroidNative;
-using ZalreLia.Common.IAP;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using ZalreLia;

@@ -238,10 +238,10 @@ public partial class GameManager : MonoBehaviour {
 		// The default end time only applies when no timestamp is stored. ReadTimestamp then also
 		// sets GameFirstStart, which Start checks to open the daily bonus screen.
 		unbiasedTimerEndTimestamp=ReadTimestamp("unbiasedTimer",UnbiasedTime.Instance.Now().AddSeconds(timerValue));
-		if (!MBSingleton<GreedyGameManager>.Instance.isActiveAndEnabled)
+		if (!Analytics.MonoSingleton<GreedyGameManager>.Instance.isActiveAndEnabled)
 		{
 			Debug.Log("### First time initializing Greedy Game");
-			MBSingleton<GreedyGameManager>.Instance.Init();
+			Analytics.MonoSingleton<GreedyGameManager>.Instance.Init();
 		}
 	}
 
@@ -281,6 +281,7 @@ public partial class GameManager : MonoBehaviour {
 		PluginsManager.InitializeRGGameVariablesPlugin
 		();
 		RGAdMediationManager.Initialize();
+		RGAdSupportManager.OnRewardAdCompletion = OnRewardAdCompletion;
 		myDefaultColor=new Color(44f / 255f, 58f / 255f, 105f / 255f);
 		myCountryTextColor = new Color(255f / 255f, 108f / 255f, 0f / 255f);
 		NewMenuCoinColor = new Color(255f / 255f, 221f / 255f, 34f / 255f);

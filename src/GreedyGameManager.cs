@@ -1,7 +1,7 @@
 using UnityEngine;
 using GreedyGame.Runtime;
 
-public class GreedyGameManager : MBSingleton<GreedyGameManager>
+public class GreedyGameManager : Analytics.MonoSingleton<GreedyGameManager>
 {
     private void Awake()
     {

@@ -4,7 +4,6 @@ namespace ZalreLia
     using UnityEngine;
     using ZalreLia.AdMediation;
     using ZalreLia.Utilities;
-    using static Pokkt.PokktConfig;
     using static ZalreLia.AdMediation.RGAdMediationManager;
     using static ZalreLia.Utilities.ZalreLiaLogs;
 

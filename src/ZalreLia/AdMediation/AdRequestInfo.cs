@@ -1,11 +1,5 @@
 using System;
-using GreedyGame.Ads;
-using GreedyGame.Commons.Core.Models;
-using ZalreLia.AdMediation.Client;
-using ZalreLia.AdMediation.SDKConfigurations;
-using ZalreLia.AdMediation.Utility;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace ZalreLia.AdMediation
 {
