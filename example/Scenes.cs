@@ -14,12 +14,15 @@ public static class Scenes
 	static void BuildMainMenu()
 	{
 		AddCamera();
-		// Built inactive so the serialized reference is in place before Awake, as in the scene file.
+		// Built inactive so the serialized values are in place before Awake, as in the scene file.
 		GameObject manager = new GameObject("GameManager");
 		manager.SetActive(false);
-		manager.AddComponent<GameManager>().myTransform = manager.transform;
+		GameManager gameManager = manager.AddComponent<GameManager>();
+		gameManager.myTransform = manager.transform;
+		// The carrier build's achievements list: thirteen rows a tab.
+		gameManager.numRows = 13;
+		manager.AddComponent<Achievement>();
 		manager.SetActive(true);
-		new GameObject("Achievement").AddComponent<Achievement>();
 	}
 
 	static void BuildInGame()

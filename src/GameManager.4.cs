@@ -205,7 +205,7 @@ public partial class GameManager : MonoBehaviour
 			RGAnalyticsManager.SendEvent("Match_Start", "tournament", "Bat_n_Bowl", string.Empty, 
 			                             TEAMS[TournamentplayerTeamIndex].ToString(),
 			                             TEAMS[TournamentOppenentTeamIndex].ToString(),
-			                             Ground_indian[GroundIndex].ToString(),
+			                             Ground_indian[TourGroundIndex].ToString(),
 			                             overs[OverIndex].ToString (),
 			                             Difficulty[DifficultyIndex], string.Empty, 
 			                             string.Empty, string.Empty, string.Empty, 

@@ -435,6 +435,8 @@ public partial class GameManager : MonoBehaviour {
             }
 
             windowRect = new Rect(141, 143, 676, 420);
+            // The list's area in screen pixels (y from the bottom), where touches are read.
+            touchZone = new Rect(windowRect.x * Screen.width / 960f, Screen.height - windowRect.yMax * Screen.height / 640f, windowRect.width * Screen.width / 960f, windowRect.height * Screen.height / 640f);
             // The achievement rows are drawn inside this window by DoWindow. The code below then
             // applies touch scrolling to scrollPosition.
             GUI.Window(0, windowRect, DoWindow, "", GUIStyle.none);

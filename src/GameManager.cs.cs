@@ -445,10 +445,10 @@ public partial class GameManager : MonoBehaviour
                 {
                     // Tournament results always report "Bat_n_Bowl" rather than Mode. Points and
                     // coins are only sent on a win.
-                    RGAnalyticsManager.SendEvent("Match_Result", match_type, "Bat_n_Bowl", string.Empty, TEAMS[TournamentplayerTeamIndex].ToString(), TEAMS[TournamentOppenentTeamIndex].ToString(), Ground_indian[GroundIndex].ToString(), overs[OverIndex].ToString(), Difficulty[DifficultyIndex], result, "source", 1.ToString(), points.ToString(), PlayerPrefs.GetInt("TotalCoinsEarned").ToString());
+                    RGAnalyticsManager.SendEvent("Match_Result", match_type, "Bat_n_Bowl", string.Empty, TEAMS[TournamentplayerTeamIndex].ToString(), TEAMS[TournamentOppenentTeamIndex].ToString(), Ground_indian[TourGroundIndex].ToString(), overs[OverIndex].ToString(), Difficulty[DifficultyIndex], result, "source", 1.ToString(), points.ToString(), PlayerPrefs.GetInt("TotalCoinsEarned").ToString());
                 }
                 else
-                    RGAnalyticsManager.SendEvent("Match_Result", match_type, "Bat_n_Bowl", string.Empty, TEAMS[TournamentplayerTeamIndex].ToString(), TEAMS[TournamentOppenentTeamIndex].ToString(), Ground_indian[GroundIndex].ToString(), overs[OverIndex].ToString(), Difficulty[DifficultyIndex], result, string.Empty, string.Empty, string.Empty, string.Empty);
+                    RGAnalyticsManager.SendEvent("Match_Result", match_type, "Bat_n_Bowl", string.Empty, TEAMS[TournamentplayerTeamIndex].ToString(), TEAMS[TournamentOppenentTeamIndex].ToString(), Ground_indian[TourGroundIndex].ToString(), overs[OverIndex].ToString(), Difficulty[DifficultyIndex], result, string.Empty, string.Empty, string.Empty, string.Empty);
                     
 
             }
@@ -497,6 +497,7 @@ public partial class GameManager : MonoBehaviour
         }
         else
         {
+            Store_Batting_Tab = false;
             Store_Bowling_Tab = true;
         }
         store_popup_success = false;

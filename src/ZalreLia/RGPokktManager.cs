@@ -50,7 +50,7 @@ namespace ZalreLia
                 GameObject pokkt = new GameObject("RGPokktManager");
                 // Add RGPokktManager Script to pokkt GameObject as Component.
                 pokkt.AddComponent<RGPokktManager>();
-                // Note: We are not using DontDestroyOnLoad() so this manager will destory on next Scene.
+                // Note: We are not using DontDestroyOnLoad() here; RGAdMediationManager.RegisterAdSDK keeps registered managers across scenes.
                 showOnce = false;
             }
         }

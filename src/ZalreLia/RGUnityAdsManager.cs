@@ -66,7 +66,7 @@ namespace ZalreLia
                 GameObject unityAds = new GameObject("RGUnityAdsManager");
                 // Add RGUnityAdsManager Script to unityAds GameObject as Component.
                 unityAds.AddComponent<RGUnityAdsManager>();
-                // Note: We are not using DontDestroyOnLoad() so this manager will destory on next Scene.
+                // Note: We are not using DontDestroyOnLoad() here; RGAdMediationManager.RegisterAdSDK keeps registered managers across scenes.
                 showOnce = false;
             }
             ZalreLiaLogs.Log("RGUnityAdsManager()->>IS Initialized " + Advertisement.isInitialized);

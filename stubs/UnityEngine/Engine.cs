@@ -72,14 +72,41 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
         public static bool GetMouseButton(int button) { return button == 0 && (mouseHeld || mouseDown); }
         public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
-        public static int touchCount { get { return 0; } }
-        public static Touch[] touches { get { return noTouches; } }
-        public static Touch GetTouch(int index) { return noTouches[index]; }
+        static Touch touch;
+        static bool touching;
+
+        public static int touchCount { get { return touching ? 1 : 0; } }
+        public static Touch[] touches { get { return touching ? new[] { touch } : noTouches; } }
+        public static Touch GetTouch(int index) { return touches[index]; }
+
+        // The mouse stands in for one finger: Began on the press, Moved or Stationary while held,
+        // Ended on the release.
+        internal static void UpdateTouch(float deltaTime)
+        {
+            Vector2 position = mousePosition;
+            if (mouseDown)
+            {
+                touching = true;
+                touch = new Touch { position = position, deltaTime = deltaTime, tapCount = 1, phase = TouchPhase.Began };
+            }
+            else if (touching && (mouseHeld || mouseUp))
+            {
+                Vector2 delta = position - touch.position;
+                touch.phase = mouseUp ? TouchPhase.Ended : delta == Vector2.zero ? TouchPhase.Stationary : TouchPhase.Moved;
+                touch.deltaPosition = delta;
+                touch.position = position;
+                touch.deltaTime = deltaTime;
+            }
+            else
+            {
+                touching = false;
+            }
+        }
         public static bool GetKeyDown(KeyCode key) { return key == KeyCode.Mouse0 ? mouseDown : keysDown.Contains(key); }
         public static bool GetKey(KeyCode key) { return key == KeyCode.Mouse0 ? GetMouseButton(0) : keysDown.Contains(key); }
 
         internal static void ClearFrameFlags() { mouseDown = mouseUp = false; keysDown.Clear(); }
-        internal static void Reset() { ClearFrameFlags(); mouseHeld = false; mousePosition = Vector3.zero; }
+        internal static void Reset() { ClearFrameFlags(); mouseHeld = false; touching = false; mousePosition = Vector3.zero; }
     }
 
     public static class Screen

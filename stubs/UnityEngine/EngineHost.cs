@@ -80,6 +80,7 @@ namespace UnityEngine
                 else if (Input.mouseHeld) guiEvents.Add(new Event { type = EventType.MouseDrag, mousePosition = q.pos });
             }
             queued.Clear();
+            Input.UpdateTouch(Time.unscaledDeltaTime);
 
             // Start: indexed loop so behaviours added meanwhile are started too.
             for (int i = 0; i < components.Count; i++)
@@ -134,7 +135,8 @@ namespace UnityEngine
         {
             MouseDown(x1, y1);
             Frame(1f / 30f);
-            for (int i = 1; i <= steps; i++)
+            // The finger lifts on the last step, still moving, as a fling does.
+            for (int i = 1; i < steps; i++)
             {
                 float t = (float)i / steps;
                 MouseMove(x1 + (x2 - x1) * t, y1 + (y2 - y1) * t);

@@ -219,6 +219,9 @@ namespace UnityEngine
 
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
         {
+            // The view scrolls no further than its content.
+            scrollPosition.x = Mathf.Clamp(scrollPosition.x, 0, Mathf.Max(0, viewRect.width - position.width));
+            scrollPosition.y = Mathf.Clamp(scrollPosition.y, 0, Mathf.Max(0, viewRect.height - position.height));
             Push(position, scrollPosition);
             return scrollPosition;
         }

@@ -58,8 +58,8 @@ namespace ZalreLia.AdMediation
         }
 
         /// <summary>
-        ///     Adds an adapter to the end of the waterfall. Registering an sdk again replaces its
-        ///     adapter in place.
+        ///     Adds an adapter to the end of the waterfall and keeps it across scene loads.
+        ///     Registering an sdk again replaces its adapter in place.
         /// </summary>
         public static void RegisterAdSDK(AdSdk sdk, RGAdSDK adSdk)
         {
@@ -68,6 +68,9 @@ namespace ZalreLia.AdMediation
                 ZalreLiaLogs.LogError(CLASS_NAME + "RegisterAdSDK()->>No adapter given for " + sdk);
                 return;
             }
+            // The adapters are started once per process, so a registered one must outlive scene
+            // loads; a destroyed Pokkt adapter would stop receiving the SDK's events.
+            UnityEngine.Object.DontDestroyOnLoad(adSdk);
             for (int i = 0; i < registeredSdks.Count; i++)
             {
                 if (registeredSdks[i].Key == sdk)
