@@ -106,20 +106,12 @@ public class InGamecontroller : MonoBehaviour
 	void Start()
 	{
 		GameManager gm = GameManager.SharedInstance;
-		if(gm == null)
-		{
-			return;
-		}
 		TotalOversToPlay = PlayerPrefs.GetInt("TotalOversToPlay");
-		if(TotalOversToPlay <= 0)
-		{
-			TotalOversToPlay = 3;
-		}
 		isPlayerBatting = PlayerPrefs.GetInt("isPlayerBatting") == 1;
 		gm.isBattingOnly = PlayerPrefs.GetInt("isBattingOnly") == 1;
 		gm.isBowlingOnly = PlayerPrefs.GetInt("isBowlingOnly") == 1;
 		gm.isBattingBowling = PlayerPrefs.GetInt("isBattingBowling") == 1;
-		DifficultyIndex = Mathf.Clamp(PlayerPrefs.GetInt("DifficultyIndex"), 0, 2);
+		DifficultyIndex = PlayerPrefs.GetInt("DifficultyIndex");
 
 		ClearFigures(gm.PlayerTeam);
 		ClearFigures(gm.OpponentTeam);
@@ -217,19 +209,13 @@ public class InGamecontroller : MonoBehaviour
 	{
 		isDisplayHud = true;
 		BallCursor cursor = BallCursor.SharedInstance;
-		if(cursor != null)
-		{
-			cursor.BallCursorUpdate();
-		}
+		cursor.BallCursorUpdate();
 		// The release that ends the drag bowls the ball at the marker.
 		Event e = Event.current;
 		if(e != null && e.type == EventType.MouseUp)
 		{
 			e.Use();
-			if(cursor != null)
-			{
-				lastBallTarget = cursor.transform.position;
-			}
+			lastBallTarget = cursor.transform.position;
 			AfterBall(PlayBall(DrawOutcome()));
 		}
 	}
@@ -289,12 +275,6 @@ public class InGamecontroller : MonoBehaviour
 		}
 		ballsThisOver++;
 		Player_Details bowler = BowlerScript.SharedInstance.bowler;
-		if(bowler == null)
-		{
-			gm.BowlerIndex = FirstAvailableBowlerId();
-			BowlerScript.SharedInstance.SetBowlerDetailsObject();
-			bowler = BowlerScript.SharedInstance.bowler;
-		}
 		Player_Details striker = BatsmanScript.SharedInstance.striker;
 
 		bool isWicket = false;
@@ -408,32 +388,9 @@ public class InGamecontroller : MonoBehaviour
 	void UpdateBowlerAvailability(Player_Details lastBowler)
 	{
 		int overLimit = GameManager.SharedInstance.OverLimit;
-		List<Player_Details> team = BowlingTeam;
-		bool anyAvailable = false;
-		foreach(Player_Details p in team)
+		foreach(Player_Details p in BowlingTeam)
 		{
 			p.isBowlerAvailable = p != lastBowler && p.OverCount < overLimit;
-			if(p.isBowlerAvailable && p.BowlerBowlingType != BOWLER_TYPE.NONE)
-			{
-				anyAvailable = true;
-			}
-		}
-		// The select screens need someone to pick; when the rule leaves nobody, it is relaxed
-		// rather than ending the game.
-		if(!anyAvailable)
-		{
-			foreach(Player_Details p in team)
-			{
-				p.isBowlerAvailable = p.OverCount < overLimit;
-				anyAvailable |= p.isBowlerAvailable && p.BowlerBowlingType != BOWLER_TYPE.NONE;
-			}
-		}
-		if(!anyAvailable)
-		{
-			foreach(Player_Details p in team)
-			{
-				p.isBowlerAvailable = true;
-			}
 		}
 	}
 
@@ -517,7 +474,7 @@ public class InGamecontroller : MonoBehaviour
 				return p.PlayerId;
 			}
 		}
-		return BowlingTeam.Count > 0 ? BowlingTeam[0].PlayerId : 0;
+		return 0;
 	}
 
 	/// <summary>
@@ -576,22 +533,12 @@ public class InGamecontroller : MonoBehaviour
 		pendingStrikeSwap = false;
 		isDisplayHud = false;
 		lastBallText = "-";
-		if(BatsmanScript.SharedInstance != null)
-		{
-			BatsmanScript.SharedInstance.ClearBatsmen();
-		}
-		if(BowlerScript.SharedInstance != null)
-		{
-			BowlerScript.SharedInstance.ClearBowler();
-		}
+		BatsmanScript.SharedInstance.ClearBatsmen();
+		BowlerScript.SharedInstance.ClearBowler();
 	}
 
 	static void ClearFigures(List<Player_Details> team)
 	{
-		if(team == null)
-		{
-			return;
-		}
 		foreach(Player_Details p in team)
 		{
 			p.isAvailable = true;
