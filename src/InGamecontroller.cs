@@ -63,7 +63,6 @@ public class InGamecontroller : MonoBehaviour
 	public bool isSecondInnings;
 	public bool isMatchOver;
 	public string lastBallText = "-";
-	public Vector3 lastBallTarget;
 
 	bool isMatchStarted;
 	// Set at the start of each innings and after each completed over; cleared when the bowler
@@ -208,14 +207,12 @@ public class InGamecontroller : MonoBehaviour
 	void SetBallCursor()
 	{
 		isDisplayHud = true;
-		BallCursor cursor = BallCursor.SharedInstance;
-		cursor.BallCursorUpdate();
-		// The release that ends the drag bowls the ball at the marker.
+		BallCursor.SharedInstance.BallCursorUpdate();
+		// The release that ends the drag bowls the ball.
 		Event e = Event.current;
 		if(e != null && e.type == EventType.MouseUp)
 		{
 			e.Use();
-			lastBallTarget = cursor.transform.position;
 			AfterBall(PlayBall(DrawOutcome()));
 		}
 	}

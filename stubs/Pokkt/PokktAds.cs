@@ -31,98 +31,87 @@ namespace Pokkt
             Interstitial.Cache(string.Empty);
         }
 
+/// <summary>The game subscribes to VideoAd's and Interstitial's events and shows through them.</summary>
+        public static readonly VideoAds VideoAd = new VideoAds();
+        public static readonly InterstitialAds Interstitial = new InterstitialAds();
+
 #pragma warning disable CS0067 // AdSkippedEvent: ads in this stand-in always play to the end.
-        public static class VideoAd
+        /// <summary>One kind of ad: cached one at a time; a show uses it up and caches the next.</summary>
+        public abstract class AdKind
         {
-            public static event Action<string, bool, bool> AdAvailabilityEvent;
-            public static event Action<string, bool, float> AdCachingCompletedEvent;
-            public static event Action<string, bool, string> AdCachingFailedEvent;
-            public static event Action<string, bool> AdDisplayedEvent;
-            public static event Action<string, bool, string> AdFailedToShowEvent;
-            public static event Action<string, bool> AdSkippedEvent;
-            public static event Action<string, bool> AdCompletedEvent;
-            public static event Action<string, bool> AdClosedEvent;
-            public static event Action<string, float> AdGratifiedEvent;
+            readonly bool rewarded;
+            readonly string label;
+            bool cached;
 
-            static bool cached;
+            protected AdKind(bool rewarded, string label)
+            {
+                this.rewarded = rewarded;
+                this.label = label;
+            }
 
-            internal static void Cache(string screenName)
+            public event Action<string, bool, bool> AdAvailabilityEvent;
+            public event Action<string, bool, float> AdCachingCompletedEvent;
+            public event Action<string, bool, string> AdCachingFailedEvent;
+            public event Action<string, bool> AdDisplayedEvent;
+            public event Action<string, bool, string> AdFailedToShowEvent;
+            public event Action<string, bool> AdSkippedEvent;
+            public event Action<string, bool> AdCompletedEvent;
+            public event Action<string, bool> AdClosedEvent;
+
+            internal void Cache(string screenName)
             {
                 cached = CacheAds;
                 if (cached)
                 {
-                    Log("rewarded video cached");
-                    AdCachingCompletedEvent?.Invoke(screenName, true, VideoReward);
-                    AdAvailabilityEvent?.Invoke(screenName, true, true);
+                    Log(label + " cached");
+                    AdCachingCompletedEvent?.Invoke(screenName, rewarded, rewarded ? VideoReward : 0f);
+                    AdAvailabilityEvent?.Invoke(screenName, rewarded, true);
                 }
                 else
                 {
-                    Log("rewarded video caching failed");
-                    AdCachingFailedEvent?.Invoke(screenName, true, "no rewarded video to cache");
+                    Log(label + " caching failed");
+                    AdCachingFailedEvent?.Invoke(screenName, rewarded, "no " + label + " to cache");
                 }
             }
 
-            public static void ShowRewarded(string screenName)
+            // Displayed, completed, the reward (rewarded kind only), closed; then the next is cached.
+            protected void Show(string screenName, Action reward)
             {
                 if (!cached)
                 {
-                    Log("no rewarded video cached for " + screenName);
-                    AdFailedToShowEvent?.Invoke(screenName, true, "no rewarded video cached");
+                    Log("no " + label + " cached for " + screenName);
+                    AdFailedToShowEvent?.Invoke(screenName, rewarded, "no " + label + " cached");
                     return;
                 }
                 cached = false;
-                Log("showing rewarded video for " + screenName);
-                AdDisplayedEvent?.Invoke(screenName, true);
-                AdCompletedEvent?.Invoke(screenName, true);
-                AdGratifiedEvent?.Invoke(screenName, VideoReward);
-                AdClosedEvent?.Invoke(screenName, true);
+                Log("showing " + label + " for " + screenName);
+                AdDisplayedEvent?.Invoke(screenName, rewarded);
+                AdCompletedEvent?.Invoke(screenName, rewarded);
+                reward?.Invoke();
+                AdClosedEvent?.Invoke(screenName, rewarded);
                 Cache(screenName);
             }
         }
 
-        public static class Interstitial
+        public sealed class VideoAds : AdKind
         {
-            public static event Action<string, bool, bool> AdAvailabilityEvent;
-            public static event Action<string, bool, float> AdCachingCompletedEvent;
-            public static event Action<string, bool, string> AdCachingFailedEvent;
-            public static event Action<string, bool> AdDisplayedEvent;
-            public static event Action<string, bool, string> AdFailedToShowEvent;
-            public static event Action<string, bool> AdSkippedEvent;
-            public static event Action<string, bool> AdCompletedEvent;
-            public static event Action<string, bool> AdClosedEvent;
+            internal VideoAds() : base(true, "rewarded video") { }
 
-            static bool cached;
+            public event Action<string, float> AdGratifiedEvent;
 
-            internal static void Cache(string screenName)
+            public void ShowRewarded(string screenName)
             {
-                cached = CacheAds;
-                if (cached)
-                {
-                    Log("interstitial cached");
-                    AdCachingCompletedEvent?.Invoke(screenName, false, 0f);
-                    AdAvailabilityEvent?.Invoke(screenName, false, true);
-                }
-                else
-                {
-                    Log("interstitial caching failed");
-                    AdCachingFailedEvent?.Invoke(screenName, false, "no interstitial to cache");
-                }
+                Show(screenName, () => AdGratifiedEvent?.Invoke(screenName, VideoReward));
             }
+        }
 
-            public static void ShowNonRewarded(string screenName)
+        public sealed class InterstitialAds : AdKind
+        {
+            internal InterstitialAds() : base(false, "interstitial") { }
+
+            public void ShowNonRewarded(string screenName)
             {
-                if (!cached)
-                {
-                    Log("no interstitial cached for " + screenName);
-                    AdFailedToShowEvent?.Invoke(screenName, false, "no interstitial cached");
-                    return;
-                }
-                cached = false;
-                Log("showing interstitial for " + screenName);
-                AdDisplayedEvent?.Invoke(screenName, false);
-                AdCompletedEvent?.Invoke(screenName, false);
-                AdClosedEvent?.Invoke(screenName, false);
-                Cache(screenName);
+                Show(screenName, null);
             }
         }
 #pragma warning restore CS0067

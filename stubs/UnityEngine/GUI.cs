@@ -113,12 +113,18 @@ namespace UnityEngine
 
         static Vector2 Offset { get { return areas.Count == 0 ? Vector2.zero : areas[areas.Count - 1].offset; } }
 
-        static void Push(Rect position, Vector2 scroll)
+        // A local rect placed in the open area (still before GUI.matrix).
+        static Rect Place(Rect local)
         {
             Vector2 off = Offset;
-            var r = new Rect(position.x + off.x, position.y + off.y, position.width, position.height);
+            return new Rect(local.x + off.x, local.y + off.y, local.width, local.height);
+        }
+
+        static void Push(Rect position, Vector2 scroll)
+        {
+            Rect r = Place(position);
             if (areas.Count > 0) r = Intersect(r, areas[areas.Count - 1].clip);
-            areas.Add(new Area { offset = off + position.position - scroll, clip = r });
+            areas.Add(new Area { offset = Offset + position.position - scroll, clip = r });
         }
 
         static void Pop(string what)
@@ -143,8 +149,7 @@ namespace UnityEngine
         static void Record(string kind, string name, Rect local)
         {
             if (Event.current == null || Event.current.type != EventType.Repaint) return;
-            Vector2 off = Offset;
-            var r = new Rect(local.x + off.x, local.y + off.y, local.width, local.height);
+            Rect r = Place(local);
             if (areas.Count > 0)
             {
                 r = Intersect(r, areas[areas.Count - 1].clip);
@@ -159,8 +164,7 @@ namespace UnityEngine
             Event e = Event.current;
             if (e == null || e.type != EventType.MouseUp || !enabled) return false;
             Vector2 p = matrix.inverse.MultiplyPoint3x4(e.mousePosition);
-            Vector2 off = Offset;
-            if (!new Rect(local.x + off.x, local.y + off.y, local.width, local.height).Contains(p)) return false;
+            if (!Place(local).Contains(p)) return false;
             if (areas.Count > 0 && !areas[areas.Count - 1].clip.Contains(p)) return false;
             e.Use();
             return true;
