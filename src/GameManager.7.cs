@@ -342,8 +342,8 @@ public partial class GameManager : MonoBehaviour {
 					// down gives "By 6 Wickets".
 					gui.Label (325, 555, 300, 55, "... By " + (10 - WicketCount) + " Wickets", 30, myDefaultColor, TextAnchor.LowerCenter);
 				} else {
-					// A win bowling second is counted in runs short of the target. Example: target
-					// 150 and 130 scored gives "By 20 Runs".
+					// A win bowling second is counted in runs, the first innings total less the
+					// second. Example: 150 and 130 gives "By 20 Runs".
 					gui.Label (325, 555, 300, 55, "... By " + (TargetRuns - CurrentMatchRuns) + " Runs", 30, myDefaultColor, TextAnchor.LowerCenter);
 				}
 			} else {

@@ -506,7 +506,9 @@ public class InGamecontroller : MonoBehaviour
 		gm.isPlayerBatting = isPlayerBatting;
 		gm.CurrentMatchRuns = CurrentMatchRuns;
 		gm.WicketCount = WicketCount;
-		gm.TargetRuns = TargetRuns;
+		// GameDecision counts a win in runs as TargetRuns - CurrentMatchRuns: it gets the first
+		// innings total, so the margin is the difference of the two totals.
+		gm.TargetRuns = TargetRuns - 1;
 		// updateTotalcoinsEarned sets this controller's CurrentCoinsEarned; GameDecision shows
 		// GameManager's.
 		gm.CurrentCoinsEarned = playerSideRuns;

@@ -116,7 +116,7 @@ public class MatchRuleTests
 			Assert.False(m.isPlayerTeamWin);
 			Assert.Equal(10, m.WicketCount);
 			Assert.True(g.Shows("TEX_LOSE"));
-			Assert.True(g.Shows("... BY 21 Runs"));
+			Assert.True(g.Shows("... BY 20 Runs"));
 		}
 	}
 
@@ -136,7 +136,7 @@ public class MatchRuleTests
 			Assert.True(m.isPlayerTeamWin);
 			Assert.False(m.isMatchDraw);
 			Assert.True(m.isPlayerBatting);
-			Assert.Equal(target, m.TargetRuns);
+			Assert.Equal(target - 1, m.TargetRuns);
 			Assert.Equal(target, m.CurrentMatchRuns);
 			Assert.Equal(0, m.WicketCount);
 			Assert.Equal(target * 3f, c.RunRate, 3);
@@ -180,14 +180,14 @@ public class MatchRuleTests
 			Assert.True(m.isPlayerTeamWin);
 			Assert.False(m.isMatchDraw);
 			Assert.False(m.isPlayerBatting);
-			Assert.Equal(first + 1, m.TargetRuns);
+			Assert.Equal(first, m.TargetRuns);
 			Assert.Equal(first - 1, m.CurrentMatchRuns);
 			Assert.Equal(4, m.WicketCount);
 			Assert.Equal((first - 1) / 3f, c.RunRate, 3);
 			Assert.Equal(first, m.CurrentCoinsEarned);
 			Assert.Equal(coins + first, m.TotalCoinsEarned);
 			Assert.True(g.Shows("TEX_WIN"));
-			Assert.True(g.Shows("... By 2 Runs"));
+			Assert.True(g.Shows("... By 1 Runs"));
 			Assert.True(g.Shows("COINS EARNED : " + first));
 		}
 	}

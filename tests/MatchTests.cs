@@ -131,7 +131,7 @@ public class MatchTests
 			g.Back();
 			Assert.Equal(2, g.Lines.Count(l => l == NoBack));
 			Play(g, GAME_STATE.GAME_DECISION);
-			Assert.Equal(target, m.TargetRuns);
+			Assert.Equal(target - 1, m.TargetRuns);
 			int coins = c.CurrentMatchRuns;
 			Assert.Equal(coins, m.CurrentCoinsEarned);
 			Assert.True(g.Shows("COINS EARNED : " + coins));
@@ -160,7 +160,7 @@ public class MatchTests
 			Assert.True(g.Shows("India Need " + target + " Runs to Win"));
 			Play(g, GAME_STATE.GAME_DECISION);
 			Assert.True(m.isPlayerBatting);
-			Assert.Equal(target, m.TargetRuns);
+			Assert.Equal(target - 1, m.TargetRuns);
 			g.Click("BTN_SKIP_NORMAL");
 			Assert.Equal(GAME_STATE.MAIN_MENU, g.State);
 
