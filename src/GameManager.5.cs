@@ -141,7 +141,7 @@ public partial class GameManager : MonoBehaviour {
                 // Each coin pack button sets its own pack index, 0 to 3, from top to bottom at y =
                 // 208, 280, 352 and 422.
                 if (gui.Button(650, 208, 150, 61, IMAGE_TYPE.BTN_BUY_STORE_COINS_NORMAL, IMAGE_TYPE.BTN_BUY_STORE_COINS_ACTIVE, false)) {
-                    if (Application.internetReachability != NetworkReachability.NotReachable && isNetworkCheck) {
+                    if (Application.internetReachability == NetworkReachability.NotReachable) {
                         isNetworkCheck = true;
                     }
                     else {
@@ -161,7 +161,7 @@ public partial class GameManager : MonoBehaviour {
             }
             if (!store_popup && !store_popup_success && !store_popup_Not_Succesfull && !store_popup_insufficient_coins) {
                 if (gui.Button(650, 280, 150, 61, IMAGE_TYPE.BTN_BUY_STORE_COINS_NORMAL, IMAGE_TYPE.BTN_BUY_STORE_COINS_ACTIVE, false)) {
-                    if (Application.internetReachability != NetworkReachability.NotReachable && isNetworkCheck) {
+                    if (Application.internetReachability == NetworkReachability.NotReachable) {
                         isNetworkCheck = true;
                     }
                     else {
@@ -180,7 +180,7 @@ public partial class GameManager : MonoBehaviour {
             }
             if (!store_popup && !store_popup_success && !store_popup_Not_Succesfull && !store_popup_insufficient_coins) {
                 if (gui.Button(650, 352, 150, 61, IMAGE_TYPE.BTN_BUY_STORE_COINS_NORMAL, IMAGE_TYPE.BTN_BUY_STORE_COINS_ACTIVE, false)) {
-                    if (Application.internetReachability != NetworkReachability.NotReachable && isNetworkCheck) {
+                    if (Application.internetReachability == NetworkReachability.NotReachable) {
                         isNetworkCheck = true;
                     }
                     else {
@@ -199,7 +199,7 @@ public partial class GameManager : MonoBehaviour {
             }
             if (!store_popup && !store_popup_success && !store_popup_Not_Succesfull && !store_popup_insufficient_coins) {
                 if (gui.Button(650, 422, 150, 61, IMAGE_TYPE.BTN_BUY_STORE_COINS_NORMAL, IMAGE_TYPE.BTN_BUY_STORE_COINS_ACTIVE, false)) {
-                    if (Application.internetReachability != NetworkReachability.NotReachable && isNetworkCheck) {
+                    if (Application.internetReachability == NetworkReachability.NotReachable) {
                         isNetworkCheck = true;
                     }
                     else {

@@ -81,6 +81,12 @@ public class StoreTests
 		{
 			g.Click(595, 156);
 			Assert.Equal(new[] { "1500 Coins ", "3500 Coins ", "5000 Coins ", "10000 Coins " }, g.Screen.Where(d => d.Name.EndsWith(" Coins ")).Select(d => d.Name));
+			Application.internetReachability = NetworkReachability.NotReachable;
+			Buy(g, 3);
+			Assert.DoesNotContain(g.Lines, l => l.Contains("BILLING") || l.Contains("Store_Menu"));
+			AssertPopUpThenOk(g, "Network Not reachable. \nTry after sometime");
+			Assert.Equal(GAME_STATE.STORE, g.State);
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			Buy(g, 1);
 			AssertPopUpThenOk(g, "Purchase Not Success.");
 			AssertCoins(g, 500);
