@@ -161,8 +161,9 @@ public class Achievement : MonoBehaviour
 
 		yield return new WaitForSeconds(0.5f);
 
-		// The next banner is chained only after this one has fully slid out.
-		if ( achievementList.Count > 0 )
+		// The next banner is chained only after this one has fully slid out, unless an unlock
+		// during the pause has already started it.
+		if ( achievementList.Count > 0 && !showAchievement )
 		{
 			StartCoroutine(moveAchievementPlate());
 		}

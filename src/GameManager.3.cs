@@ -250,6 +250,7 @@ public partial class GameManager : MonoBehaviour
 			PlayerPrefs.SetInt("isBattingOnly", 0);
 			PlayerPrefs.SetInt("isBowlingOnly", 1);
 			PlayerPrefs.SetInt("isBattingBowling", 0);
+			m_MatchResultEvent = true;
 			GameStates.SetCurrent_State_TO(GAME_STATE.INGAME);
 			LoadLevel("InGame");
 		}
@@ -259,6 +260,7 @@ public partial class GameManager : MonoBehaviour
 			PlayerPrefs.SetInt("isBattingOnly", 0);
 			PlayerPrefs.SetInt("isBowlingOnly", 0);
 			PlayerPrefs.SetInt("isBattingBowling", 1);
+			m_MatchResultEvent = true;
 			GameStates.SetCurrent_State_TO(GAME_STATE.INGAME);
 			LoadLevel("InGame");
 		}
@@ -480,7 +482,7 @@ public partial class GameManager : MonoBehaviour
 		if(Tournament_PopUp_Flag)
 		Tournament_PopUp();
 		
-		if( (Tournament_PopUp_Flag==false) && gui.Button(5.0f,551.0f,86.0f,87.0f,IMAGE_TYPE.BTN_BACK_NORMAL,IMAGE_TYPE.BTN_BACK_ACTIVE) || gui.isBackKeyPressed )
+		if( (Tournament_PopUp_Flag==false) && (gui.Button(5.0f,551.0f,86.0f,87.0f,IMAGE_TYPE.BTN_BACK_NORMAL,IMAGE_TYPE.BTN_BACK_ACTIVE) || gui.isBackKeyPressed) )
 		{
 			gui.isBackKeyPressed = false;
 			isbackkey=false;

@@ -480,7 +480,7 @@ public partial class GameManager : MonoBehaviour {
                 // row selection.
                 if (touchZone.Contains(touch.position)) {
                     selected = -1;
-                    scrollPosition.y += touch.deltaPosition.y * Time.time * 0.016f;
+                    scrollPosition.y += touch.deltaPosition.y;
 
                 }
             }

@@ -92,13 +92,13 @@ public partial class GameManager : MonoBehaviour
 			int k = 0;
 			for (int i = 13; i < 26; i++)
 			{
-				Rect rowRect = new Rect(0, i + (k*82), 514 , 53);
+				Rect rowRect = new Rect(0, k*82, 514 , 53);
 				
 				// Only display the rows that are visible within the scroll view
 				if (rowRect.yMax >= scrollPosition.y && rowRect.yMin <= scrollPosition.y + viewRect.height)
 				{
 					gui.DrawTexture(-10, 0 + (k*82), 678, 83,IMAGE_TYPE.TEX_ICONS_PLATE_DESIGN);
-					gui.Label(73, 0 + (k*82), 534, 53, " " + AchievementIcons[i], 32, myCountryTextColor);
+					gui.Label(73, 0 + (k*82), 534, 53, " " + AchievementIcons[i].Split('#')[0], 32, myCountryTextColor);
 					gui.Label(75, 40 + (k*82), 514, 53, " " + AchievementIconsDetail[i], 23, myDefaultColor);
 					gui.BeginGroup(0, 15+(k*82), 53, 55, string.Empty);
 					// The icon offset uses i rather than k, so this tab reads icons 13 to 25 from
@@ -234,7 +234,7 @@ public partial class GameManager : MonoBehaviour
 				BatsManIndex = ((Player_Details)Player_Available[UnityEngine.Random.Range(0,Player_Available.Count)]).PlayerId ;
 
 				BatsmanScript.SharedInstance.setBatsManDetailsObject();
-				BatsMan_Selected_plate_y = y + (BatsManIndex*29)+2;
+				BatsMan_Selected_plate_y = y + (BatsManIndex*30)+2;
 				setGameStateAfter(OverChange ? GAME_STATE.INGAME:GAME_STATE.BOWLER_RETURN_TOP,4);
 				selectBatsman = false;
 				Player_Available.Clear();
@@ -280,7 +280,7 @@ public partial class GameManager : MonoBehaviour
 				// can replace this.
 				BatsManIndex = ((Player_Details)Player_Available[0]).PlayerId ;
 
-				BatsMan_Selected_plate_y = y + (BatsManIndex*29)+2;
+				BatsMan_Selected_plate_y = y + (BatsManIndex*30)+2;
 				selectBatsman = false;
 				Player_Available.Clear();
 				Player_Available = null;
@@ -354,7 +354,8 @@ public partial class GameManager : MonoBehaviour
 			// Every coroutine this component started is stopped before the state is switched
 			// directly.
 			StopAllCoroutines();
-			InGamecontroller.SharedInstance.setCurrentInGameStateTo(INGAME_STATES.SHOW_PITCH);
+			if(InGamecontroller.SharedInstance != null)
+				InGamecontroller.SharedInstance.setCurrentInGameStateTo(INGAME_STATES.SHOW_PITCH);
 			// OverChange decides whether play resumes in game or returns to the bowler at the top.
 			GameStates.SetCurrent_State_TO(OverChange ? 	GAME_STATE.INGAME:GAME_STATE.BOWLER_RETURN_TOP);
 		}

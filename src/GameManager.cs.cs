@@ -460,7 +460,7 @@ public partial class GameManager : MonoBehaviour
                     RGAnalyticsManager.SendEvent("Match_Result", match_type, Mode, PlayerPrefs.GetInt("TotalQuickMatch").ToString(), TEAMS[playerTeamIndex].ToString(), TEAMS[opponentTeamIndex].ToString(), Ground_indian[GroundIndex].ToString(), overs[OverIndex].ToString(), Difficulty[DifficultyIndex], result, "source", 1.ToString(), points.ToString(), PlayerPrefs.GetInt("TotalCoinsEarned").ToString());
                 }
                 else
-                    RGAnalyticsManager.SendEvent(string.Empty, match_type, Mode, PlayerPrefs.GetInt("TotalQuickMatch").ToString(), TEAMS[playerTeamIndex].ToString(), TEAMS[opponentTeamIndex].ToString(), Ground_indian[GroundIndex].ToString(), overs[OverIndex].ToString(), Difficulty[DifficultyIndex], result, string.Empty, string.Empty, string.Empty, string.Empty);
+                    RGAnalyticsManager.SendEvent("Match_Result", match_type, Mode, PlayerPrefs.GetInt("TotalQuickMatch").ToString(), TEAMS[playerTeamIndex].ToString(), TEAMS[opponentTeamIndex].ToString(), Ground_indian[GroundIndex].ToString(), overs[OverIndex].ToString(), Difficulty[DifficultyIndex], result, string.Empty, string.Empty, string.Empty, string.Empty);
                    
             }
         }

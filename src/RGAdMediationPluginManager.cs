@@ -27,7 +27,7 @@ public class RGAdMediationPluginManager : RGAdWaterfall.AdMediationPluginManager
     {
         get
         {
-            if ( instance == null )
+            if ( (object)instance == null )
             {
                 instance = new RGAdMediationPluginManager();
             }

@@ -140,6 +140,14 @@ public class AchievementTests
 			game.Frame();
 			game.Click("BTN_MENU_ACHIEVEMENT_NORMAL");
 			Assert.Equal(" HARD HITTER locked| BOUNDARY BLASTER locked| POWER HITTER| SUPER SMASHER locked| BALL BLASTER locked", Rows(game));
+			// A slow drag, no fling, scrolls as far however long the game has run.
+			float top = game.Manager.scrollPosition.y;
+			EngineHost.Drag(480, 500, 480, 418);
+			float step = game.Manager.scrollPosition.y - top;
+			game.Wait(60);
+			EngineHost.Drag(480, 500, 480, 418);
+			Assert.True(step > 0);
+			Assert.Equal(top + 2 * step, game.Manager.scrollPosition.y, 1);
 			for (int i = 0; i < 4; i++)
 			{
 				EngineHost.Drag(480, 500, 480, 200);

@@ -78,6 +78,9 @@ public class AdTests
 			Ads(true, false);
 			game.Click("BTN_POPUP_INSUFFICIENT_COINS_CONTINUE_NORMAL");
 			Assert.Equal(coins + 1140, game.Manager.TotalCoinsEarned);
+
+			ZalreLia.RGUnityAdsManager.showTEmpRewardVideo();
+			Assert.Equal(coins + 1640, game.Manager.TotalCoinsEarned);
 		}
 	}
 

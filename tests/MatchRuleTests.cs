@@ -144,6 +144,18 @@ public class MatchRuleTests
 			Assert.Equal(500 + target, m.TotalCoinsEarned);
 			Assert.True(g.Shows("TEX_WIN"));
 			Assert.True(g.Shows("... By 10 Wickets"));
+			g.Click("BTN_SKIP_NORMAL");
+
+			StartQuickMatch(g, "BTN_BOWLING_ONLY_NORMAL", 2);
+			c = InGamecontroller.SharedInstance;
+			target = c.CurrentMatchRuns + 1;
+			Ball(g, 1);
+			c.CurrentMatchRuns = target - 1;
+			Ball(g, 9);
+			Assert.Equal(GAME_STATE.GAME_DECISION, g.State);
+			Assert.False(m.isPlayerTeamWin);
+			Assert.True(g.Shows("TEX_LOSE"));
+			Assert.Contains(g.Lines, l => l.StartsWith("EVENT: Match_Result | Quick_Match | Bowling_Only |") && l.Contains("| Lose |"));
 		}
 	}
 

@@ -134,13 +134,13 @@ namespace ZalreLia
         /// </summary>
         private void OnAdAvailability(string screenName, bool isRewarded, bool isAvailable)
         {
-            ZalreLiaLogs.Log("RGPokktManager.OnAdAvailability()->>Called, Value: True");
+            ZalreLiaLogs.Log("RGPokktManager.OnAdAvailability()->>Called, Value: " + isAvailable);
             ZalreLiaLogs.Log((isRewarded ? "Rewarded" : "Interstitial") + " Ad for " + screenName + ", is " + (isAvailable ? "available!" : "not available!"));
             if (isRewarded)
             {
                 if (OnAdAvailabilityChange != null)
                 {
-                    OnAdAvailabilityChange(AdType.AD_REWARD_VIDEO, true);
+                    OnAdAvailabilityChange(AdType.AD_REWARD_VIDEO, isAvailable);
                 }
                 isRewardVideoAvailable = isAvailable;
             }
@@ -148,7 +148,7 @@ namespace ZalreLia
             {
                 if (OnAdAvailabilityChange != null)
                 {
-                    OnAdAvailabilityChange(AdType.AD_INTERSTITIAL, true);
+                    OnAdAvailabilityChange(AdType.AD_INTERSTITIAL, isAvailable);
                 }
                 isInterstitialAvailable = isAvailable;
             }

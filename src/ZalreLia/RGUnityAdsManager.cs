@@ -221,7 +221,7 @@ namespace ZalreLia
             rewardPlacementName = "Free_Coins";
             if (Advertisement.IsReady(REWARDEDVIDEOL_PLACEMENT_NAME))
             {
-                var option = new ShowOptions() { resultCallback = HandleShowResultInterstitial };
+                var option = new ShowOptions() { resultCallback = HandleShowResultForRewardedVideo };
                 Advertisement.Show(REWARDEDVIDEOL_PLACEMENT_NAME, option);
             }
             else
