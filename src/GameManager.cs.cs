@@ -296,6 +296,7 @@ public partial class GameManager : MonoBehaviour
         playerTournamentRoundIndex = 0;
 
         ResetGroupsPointTable();
+        saveGroupTable();
     }
     /// <summary>
     /// Writes 0 or 1 to SemiFinalTeamIndex, 0 with chance 51 in 100.

@@ -319,6 +319,8 @@ public class MatchTests
 			Assert.False(g.Shows("BTN_SKIP_NORMAL"));
 			g.Click("BTN_OK_NORMAL");
 			Assert.Equal(GAME_STATE.MAIN_MENU, g.State);
+			g.Restart();
+			Assert.All(g.Manager.GroupTable.Cast<int>(), points => Assert.Equal(0, points));
 		}
 	}
 }
