@@ -49,11 +49,11 @@ public partial class GameManager : MonoBehaviour {
 				selectBowler=false;
 			}
 			if(Screen.width==2048) {
-				// Flag image types are taken as consecutive by team index, starting at 14.
-				gui.DrawTexture(2, 12, 73, 67, (IMAGE_TYPE)(14+playerTeamIndex)); 
+				// Flag image types are taken as consecutive by team index, starting at TEX_FLAG_IND.
+				gui.DrawTexture(2, 12, 73, 67, IMAGE_TYPE.TEX_FLAG_IND + playerTeamIndex); 
 			}
 			else {
-				gui.DrawTexture(2, 12, 73, 67, (IMAGE_TYPE)(14+playerTeamIndex));
+				gui.DrawTexture(2, 12, 73, 67, IMAGE_TYPE.TEX_FLAG_IND + playerTeamIndex);
 			}
 			gui.BeginGroup(97, 37, 214, 24, string.Empty);
 			// The group clips a 214x24 window over a strip of names stacked 24 px apart. Example:
@@ -121,10 +121,10 @@ public partial class GameManager : MonoBehaviour {
 				selectBowler=false;
 			}
 			if(Screen.width==2048) {
-				gui.DrawTexture(2, 12, 88, 67, (IMAGE_TYPE)(14+opponentTeamIndex));
+				gui.DrawTexture(2, 12, 88, 67, IMAGE_TYPE.TEX_FLAG_IND + opponentTeamIndex);
 			}
 			else {
-					gui.DrawTexture(2, 12, 88, 67, (IMAGE_TYPE)(14+opponentTeamIndex));
+					gui.DrawTexture(2, 12, 88, 67, IMAGE_TYPE.TEX_FLAG_IND + opponentTeamIndex);
 			}
 			gui.BeginGroup(97, 37, 214, 24, string.Empty);
 			gui.DrawTexture(0, -24 * opponentTeamIndex, 214, 192, IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);
@@ -203,9 +203,9 @@ public partial class GameManager : MonoBehaviour {
 		gui.DrawTexture (0, 114, 960, 424, IMAGE_TYPE.TEX_SCOREBOARD_BG);
 		gui.DrawTexture (0, 114, 960, 42,IMAGE_TYPE.TEX_SCOREBOARD_HEADER_BG);
 
-		gui.DrawTexture(14, 39, 88, 67, (IMAGE_TYPE)(14+playerTeamIndex)); 
+		gui.DrawTexture(14, 39, 88, 67, IMAGE_TYPE.TEX_FLAG_IND + playerTeamIndex); 
 		gui.Label(146, 43, 50, 62, "vs", 30,Color.white);
-		gui.DrawTexture(213, 40, 88, 67, (IMAGE_TYPE)(14+opponentTeamIndex));
+		gui.DrawTexture(213, 40, 88, 67, IMAGE_TYPE.TEX_FLAG_IND + opponentTeamIndex);
 		gui.Label(350, 110, 253, 112, "END OF INNINGS", 29,Color.white);
 
 		gui.DrawTexture(0, 166, 604, 57, IMAGE_TYPE.TEX_SCOREBOARD_TEAM_BG);

@@ -198,11 +198,11 @@ public partial class GameManager : MonoBehaviour
 			if(UnityEngine.Screen.width == 2048)
 			{
 				// Both screen-width branches draw the same thing.
-				gui.DrawTexture(2,12,88,67,(IMAGE_TYPE)(14+opponentTeamIndex));
+				gui.DrawTexture(2,12,88,67,IMAGE_TYPE.TEX_FLAG_IND + opponentTeamIndex);
 			}
 			else	
 			{
-				gui.DrawTexture(2,12,88,67,(IMAGE_TYPE)(14+opponentTeamIndex));
+				gui.DrawTexture(2,12,88,67,IMAGE_TYPE.TEX_FLAG_IND + opponentTeamIndex);
 			}
 			gui.BeginGroup(97,37,214,24,string.Empty);
 			// The 24 px group shows one name from a 192 px strip, which holds 8 names. Index 3
@@ -288,11 +288,11 @@ public partial class GameManager : MonoBehaviour
 			}
 			if(UnityEngine.Screen.width == 2048)
 			{
-				gui.DrawTexture(2,12,88,67,(IMAGE_TYPE)(14+playerTeamIndex));
+				gui.DrawTexture(2,12,88,67,IMAGE_TYPE.TEX_FLAG_IND + playerTeamIndex);
 			}
 			else	
 			{
-				gui.DrawTexture(2,12,88,67,(IMAGE_TYPE)(14+playerTeamIndex));
+				gui.DrawTexture(2,12,88,67,IMAGE_TYPE.TEX_FLAG_IND + playerTeamIndex);
 			}
 			gui.BeginGroup(97,37,214,24,string.Empty);
 			gui.DrawTexture(0,-24*playerTeamIndex,214,192,IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);
@@ -377,11 +377,11 @@ public partial class GameManager : MonoBehaviour
 		{
 			if(UnityEngine.Screen.width == 2048)
 			{
-				gui.DrawTexture(2,12,73,67,(IMAGE_TYPE)(14+opponentTeamIndex));
+				gui.DrawTexture(2,12,73,67,IMAGE_TYPE.TEX_FLAG_IND + opponentTeamIndex);
 			}
 			else	
 			{
-				gui.DrawTexture(2,12,73,67,(IMAGE_TYPE)(14+opponentTeamIndex));
+				gui.DrawTexture(2,12,73,67,IMAGE_TYPE.TEX_FLAG_IND + opponentTeamIndex);
 			}
 			gui.BeginGroup(97,37,214,24,string.Empty);
 			gui.DrawTexture(0,-24*opponentTeamIndex,214,192,IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);
@@ -429,11 +429,11 @@ public partial class GameManager : MonoBehaviour
 			}
 			if(UnityEngine.Screen.width == 2048)
 			{
-				gui.DrawTexture(2,12,88,67,(IMAGE_TYPE)(14+playerTeamIndex));
+				gui.DrawTexture(2,12,88,67,IMAGE_TYPE.TEX_FLAG_IND + playerTeamIndex);
 			}
 			else	
 			{
-				gui.DrawTexture(2,12,88,67,(IMAGE_TYPE)(14+playerTeamIndex));
+				gui.DrawTexture(2,12,88,67,IMAGE_TYPE.TEX_FLAG_IND + playerTeamIndex);
 			}
 			gui.BeginGroup(97,37,214,24,string.Empty);
 			gui.DrawTexture(0,-24*playerTeamIndex,214,192,IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);

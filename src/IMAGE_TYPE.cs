@@ -3,7 +3,7 @@
 /// The team runs (flags, quick-match teams, tournament teams) are indexed by team in the order
 /// India, Pakistan, Australia, South Africa, England, New Zealand, Sri Lanka, West Indies, so
 /// TEX_FLAG_IND + team, TEX_PLAYER_TEAM_INDIA + team and TEX_TOURNAMENT_TEAM_INDIA + team pick
-/// a team's texture. The flags must stay at 14..21: screens draw them as (IMAGE_TYPE)(14 + team).
+/// a team's texture.
 /// </summary>
 public enum IMAGE_TYPE
 {
