@@ -448,7 +448,7 @@ public partial class GameManager : MonoBehaviour {
                 selected = -1;
                 if (scrollVelocity != 0.0f) {
                     // slow down over time
-                    float t = (Time.time - timeTouchPhaseEnded) / 0.5f;
+                    float t = (Time.time - timeTouchPhaseEnded) / inertiaDuration;
                     float frameVelocity = Mathf.Lerp(scrollVelocity, 0, t);
                     scrollPosition.y += frameVelocity * Time.deltaTime;
 
