@@ -73,7 +73,6 @@ public class Achievement : MonoBehaviour
 
 	void Start()
 	{
-		var literal = "SERIAL's HITTER".Replace(" ", string.Empty).ToLower().Replace("'s", string.Empty).ToLower();
 	}
 
 	public void OnGUI()

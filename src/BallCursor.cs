@@ -101,14 +101,11 @@ public class BallCursor : MonoBehaviour {
 		// GetComponent yields null and this line throws.
 		GameObject.Find("Plane").GetComponent<Animation>().enabled = true;
 
-		bool flag = true;
-		if(flag)
-			GameObject.Find("Plane").GetComponent<Animation>().Play();
+		GameObject.Find("Plane").GetComponent<Animation>().Play();
 	}
 
 	public void HandleTouchEvent()
 	{
-		int bi = Input.touchCount;
 		// mousecount tracks the mouse: -1 means idle, 0 means dragging. Each press, drag and
 		// release is routed once.
 		if(mousecount == -1 && Input.GetMouseButtonDown(0))

@@ -34,7 +34,7 @@ public partial class GameManager : MonoBehaviour {
 				}
 				// Needs at least one available bowler, because indexing an empty list throws. The
 				// user's default pick is the first available bowler in team order.
-				BowlerIndex=tempArrayList.IndexOf((Player_Details)Player_Available[0]);
+				BowlerIndex=tempArrayList.IndexOf(Player_Available[0]);
 				// Rows are laid out by position among bowlers only, not among all players. So the
 				// highlight uses the index in tempArrayList. Example: the third bowler gives y +
 				// 60.
@@ -109,7 +109,7 @@ public partial class GameManager : MonoBehaviour {
 				// The opponent's bowler is picked at random from the available ones. Range with
 				// int arguments excludes the max, giving 0..Count-1. This also needs at least one
 				// available bowler.
-				BowlerIndex=tempArrayList.IndexOf((Player_Details)Player_Available[UnityEngine.Random.Range(0,Player_Available.Count)]);
+				BowlerIndex=tempArrayList.IndexOf(Player_Available[UnityEngine.Random.Range(0,Player_Available.Count)]);
 				Bowler_Selected_plate_y=y+BowlerIndex*30-2;
 				BowlerIndex=((Player_Details)tempArrayList[BowlerIndex]).PlayerId;   
 				BowlerScript.SharedInstance.SetBowlerDetailsObject();

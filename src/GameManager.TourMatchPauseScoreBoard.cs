@@ -383,7 +383,7 @@ public partial class GameManager : MonoBehaviour
 				gui.Label(      82, y-16 + i*30 + 9, 246, 43, string.Empty + TempBowlingTeam[i].Name,          24, myDefaultColor);
 				// Overs are shown as whole overs plus a tenth per legal ball, so 2 overs and 3
 				// balls read 2.3. This only reads correctly while goodBallsThrown stays below 10.
-				gui.Label(      483, y-16 + i*30 + 9, 121, 43,  string.Empty + ((float)TempBowlingTeam[i].OverCount + ((float)TempBowlingTeam[i].goodBallsThrown*0.1f)), 24, myDefaultColor);
+				gui.Label(      483, y-16 + i*30 + 9, 121, 43,  string.Empty + (TempBowlingTeam[i].OverCount + TempBowlingTeam[i].goodBallsThrown*0.1f), 24, myDefaultColor);
 				gui.Label(      601, y-16 + i*30 + 9, 121, 43,  string.Empty + TempBowlingTeam[i].Maidens,           24, myDefaultColor);
 				gui.Label(      717, y-16 + i*30 + 9, 221, 43, string.Empty + TempBowlingTeam[i].BowlerRuns,        24, myDefaultColor);
 				gui.Label(      832, y-16 + i*30 + 9, 221, 43, string.Empty + TempBowlingTeam[i].Wickets,           24, myDefaultColor);

@@ -132,9 +132,8 @@ namespace ZalreLia.AdMediation
             // The summary leaves out errorDesc, shouldReleaseReward and isRequestFailed, so a
             // failure's error text never shows up in this line. Null placementKey or currency
             // print as empty text rather than throwing.
-            String toRet = string.Format("Placementkey: {0}, requestedSDK: {1}, adType: {2}, AdRequestType: {3}, IsRequestSuccessfull: {4}, Currency: {5}, Quantity: {6}, IsVGP: {7}",
+            return string.Format("Placementkey: {0}, requestedSDK: {1}, adType: {2}, AdRequestType: {3}, IsRequestSuccessfull: {4}, Currency: {5}, Quantity: {6}, IsVGP: {7}",
                                           placementKey, requestedSdk, adTypeEnum, adRequestType,isRequestSuccessfull,currency, quantity, IsVGPRequested);
-            return toRet;
         }
 
     }
