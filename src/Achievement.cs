@@ -53,7 +53,7 @@ public class Achievement : MonoBehaviour
 													
 	ArrayList achievementList = new ArrayList();
 
-	float plateX = -53;
+	float plateY = -53;
 
 	private static Achievement _instance = null;
 
@@ -84,13 +84,13 @@ public class Achievement : MonoBehaviour
 			return;
 		}
 				
-		gui.BeginGroup( 205, plateX + 8, 514, 53, "" );
+		gui.BeginGroup( 205, plateY + 8, 514, 53, "" );
 		gui.DrawTexture( 0,0, 514,  53, IMAGE_TYPE.TEX_ICONS_PLATE_DESIGN );
 		gui.Label( 90 , 6 , 514 ,53 , " " + GameManager.SharedInstance.AchievementIcons[currentAchievementId] , 16 , Color.black );
 		gui.Label( 90 , 27 , 514 ,53 , " " + GameManager.SharedInstance.AchievementIconsDetail[currentAchievementId] , 13 , Color.white );
 		gui.EndGroup();
 
-		gui.BeginGroup( 212, plateX-1, 53 , 55, "" );
+		gui.BeginGroup( 212, plateY-1, 53 , 55, "" );
 		// The icon texture is a strip of 26 icons, each 53 wide. Shifting it left by id*53 shows a
 		// single icon through the 53-wide group. For example, id 3 draws the strip at x = -159.
 		gui.DrawTexture( (0 - currentAchievementId) * 53, 0, 53*26,  55, IMAGE_TYPE.TEX_ACHIEVEMENT_ICONS );
@@ -139,21 +139,21 @@ public class Achievement : MonoBehaviour
 		currentAchievementId = (int)achievementList[0];
 		achievementList.RemoveAt(0);
 
-		plateX = -53;
+		plateY = -53;
 
-		while ( plateX <= 0 )
+		while ( plateY <= 0 )
 		{
 			yield return new WaitForSeconds(0);
 			// The plate moves at 150 units per second, so sliding in from -53 takes about 0.35 s.
-			plateX += Time.deltaTime*300/2;
+			plateY += Time.deltaTime*300/2;
 		}
 
 		yield return new WaitForSeconds(1.4f);
 
-		while ( plateX >= -53)
+		while ( plateY >= -53)
 		{
 			yield return new WaitForSeconds(0);
-			plateX -= Time.deltaTime* 300/2;
+			plateY -= Time.deltaTime* 300/2;
 		}
 		
 		showAchievement = false;

@@ -36,7 +36,7 @@ public class BallCursor : MonoBehaviour {
 
 	public bool checkTap = false;
 
-	private Vector3 Temp;
+	private Vector3 grabPosition;
 
 	public float xLimit;
 	public float yLimit;
@@ -124,14 +124,14 @@ public class BallCursor : MonoBehaviour {
 		}
 	}
 
-	public void OnTouchBegan(float deltaX, float deltaY)
+	public void OnTouchBegan(float screenX, float screenY)
 	{
 		checkTap = true;
-		Temp = gameObject.transform.position;
+		grabPosition = gameObject.transform.position;
 		screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 		// Stores the gap between the marker and the pointer's world point at the marker's depth,
 		// so the marker keeps its grab point instead of jumping to the cursor.
-		offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(deltaX,deltaY, screenPoint.z));
+		offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(screenX,screenY, screenPoint.z));
 	}
 	
 	public void OnTouchStationary()
@@ -139,11 +139,11 @@ public class BallCursor : MonoBehaviour {
 		checkTap = false;
 	}
 	
-	public void OnTouchMoved(float deltaX, float deltaY)
+	public void OnTouchMoved(float screenX, float screenY)
 	{
 		checkTap = false;
 		
-		Vector3 curScreenPoint = new Vector3(deltaX, deltaY, screenPoint.z);
+		Vector3 curScreenPoint = new Vector3(screenX, screenY, screenPoint.z);
 		Vector3 curPosition    = Camera.main.ScreenToWorldPoint (curScreenPoint) + offset;
 		
 		// The marker stays on the ground at y 0. Vertical pointer motion moves it along z from its
@@ -152,7 +152,7 @@ public class BallCursor : MonoBehaviour {
 		transform.position = new Vector3(
 				                         Mathf.Clamp(curPosition.x , -xLimit, xLimit),
 				                         0,
-				                         Mathf.Clamp((Temp.z + curPosition.y) , 3f , yLimit )
+				                         Mathf.Clamp((grabPosition.z + curPosition.y) , 3f , yLimit )
 				                         ); 
 	}
 	
@@ -161,7 +161,7 @@ public class BallCursor : MonoBehaviour {
 		ResetJoystick();
 	}
 	
-	public void SigleTap()
+	public void SingleTap()
 	{
 	}
 	
@@ -173,7 +173,7 @@ public class BallCursor : MonoBehaviour {
 	IEnumerator CheckForSingleTap(float sec)
 	{
 		yield return new WaitForSeconds(sec);
-		SigleTap();
+		SingleTap();
 	}
 	
 	IEnumerator CheckForDoubleTap(float sec)
