@@ -36,9 +36,9 @@ public partial class GameManager : MonoBehaviour {
 				// user's default pick is the first available bowler in team order.
 				BowlerIndex=tempArrayList.IndexOf(Player_Available[0]);
 				// Rows are laid out by position among bowlers only, not among all players. So the
-				// highlight uses the index in tempArrayList. Example: the third bowler gives y +
-				// 60.
-				Bowler_Selected_plate_y=y+BowlerIndex*30;   
+				// highlight uses the index in tempArrayList. Example: the third bowler gives
+				// firstRowY + 60.
+				Bowler_Selected_plate_y=firstRowY+BowlerIndex*30;   
 				// From here on BowlerIndex holds a PlayerId, not a list position.
 				BowlerIndex=((Player_Details)tempArrayList[BowlerIndex]).PlayerId;
 				// The list is dropped after each pick, so the next visit rebuilds it from current
@@ -65,22 +65,22 @@ public partial class GameManager : MonoBehaviour {
 
 			int count=0, bowlerCount=0;
 			for(count=0; count<PlayerTeam.Count; count++) {
-				gui.DrawTexture(68,y-10+count*30,817,29,IMAGE_TYPE.TEX_SCOREBOARD_BOWLING_LINES);
+				gui.DrawTexture(68,firstRowY-10+count*30,817,29,IMAGE_TYPE.TEX_SCOREBOARD_BOWLING_LINES);
 				if(PlayerTeam[count].BowlerBowlingType!=BOWLER_TYPE.NONE) {
-					gui.Label(84, y-9+bowlerCount*30-2-7, 311, 43, PlayerTeam[count].Name +"  "+"("+PlayerTeam[count].BowlerBowlingTypeLabel+")",24,  myDefaultColor);
-					gui.Label(478, y-9+bowlerCount*30-2-7, 246, 43, ""+PlayerTeam[count].OverCount,24,  myDefaultColor);
-					gui.Label(594, y-9+bowlerCount*30-2-7, 246, 43, ""+PlayerTeam[count].Maidens,24,  myDefaultColor);
-					gui.Label(709, y-9+bowlerCount*30-2-7, 246, 43, ""+PlayerTeam[count].BowlerRuns, 24, myDefaultColor);
-					gui.Label(823, y-9+bowlerCount*30-2-7, 246, 43, ""+PlayerTeam[count].Wickets, 24, myDefaultColor);
+					gui.Label(84, firstRowY-9+bowlerCount*30-2-7, 311, 43, PlayerTeam[count].Name +"  "+"("+PlayerTeam[count].BowlerBowlingTypeLabel+")",24,  myDefaultColor);
+					gui.Label(478, firstRowY-9+bowlerCount*30-2-7, 246, 43, ""+PlayerTeam[count].OverCount,24,  myDefaultColor);
+					gui.Label(594, firstRowY-9+bowlerCount*30-2-7, 246, 43, ""+PlayerTeam[count].Maidens,24,  myDefaultColor);
+					gui.Label(709, firstRowY-9+bowlerCount*30-2-7, 246, 43, ""+PlayerTeam[count].BowlerRuns, 24, myDefaultColor);
+					gui.Label(823, firstRowY-9+bowlerCount*30-2-7, 246, 43, ""+PlayerTeam[count].Wickets, 24, myDefaultColor);
 					
 					// Button is evaluated first, so every bowler row gets a hit area. A click on
 					// an unavailable bowler fails the condition and falls into the overlay branch.
-					if(gui.Button(68, y+bowlerCount*30-2-7, 812, 27, string.Empty,GUIStyle.none) && PlayerTeam[count].isBowlerAvailable==true && PlayerTeam[count].BowlerBowlingType!=BOWLER_TYPE.NONE) {
-						Bowler_Selected_plate_y=y+bowlerCount*30;
+					if(gui.Button(68, firstRowY+bowlerCount*30-2-7, 812, 27, string.Empty,GUIStyle.none) && PlayerTeam[count].isBowlerAvailable==true && PlayerTeam[count].BowlerBowlingType!=BOWLER_TYPE.NONE) {
+						Bowler_Selected_plate_y=firstRowY+bowlerCount*30;
 						BowlerIndex=PlayerTeam[count].PlayerId;                     
 					}
 					else if(PlayerTeam[count].isBowlerAvailable==false || PlayerTeam[count].BowlerBowlingType==BOWLER_TYPE.NONE) {
-						gui.DrawTexture(68,y-9+bowlerCount*30,813,27,IMAGE_TYPE.TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE);
+						gui.DrawTexture(68,firstRowY-9+bowlerCount*30,813,27,IMAGE_TYPE.TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE);
 					}
 					bowlerCount++;
 				}
@@ -110,7 +110,7 @@ public partial class GameManager : MonoBehaviour {
 				// int arguments excludes the max, giving 0..Count-1. This also needs at least one
 				// available bowler.
 				BowlerIndex=tempArrayList.IndexOf(Player_Available[UnityEngine.Random.Range(0,Player_Available.Count)]);
-				Bowler_Selected_plate_y=y+BowlerIndex*30-2;
+				Bowler_Selected_plate_y=firstRowY+BowlerIndex*30-2;
 				BowlerIndex=((Player_Details)tempArrayList[BowlerIndex]).PlayerId;   
 				BowlerScript.SharedInstance.SetBowlerDetailsObject();
 				Player_Available.Clear();
@@ -133,15 +133,15 @@ public partial class GameManager : MonoBehaviour {
 
 			int count=0, bowlerCount=0;
 			for(count=0; count<OpponentTeam.Count; count++) {
-				gui.DrawTexture(68,y-10+count*30,817,29,IMAGE_TYPE.TEX_SCOREBOARD_BOWLING_LINES);
+				gui.DrawTexture(68,firstRowY-10+count*30,817,29,IMAGE_TYPE.TEX_SCOREBOARD_BOWLING_LINES);
 				if(OpponentTeam[count].BowlerBowlingType!=BOWLER_TYPE.NONE) {
-					gui.Label(84, y-9+bowlerCount*30-2-7+3, 311, 43, OpponentTeam[count].Name +"  "+"("+OpponentTeam[count].BowlerBowlingTypeLabel+")",24, myDefaultColor);
-					gui.Label(478, y-9+bowlerCount*30-2-7+3, 246, 43, ""+OpponentTeam[count].OverCount,24, myDefaultColor);
-					gui.Label(594, y-9+bowlerCount*30-2-7+3, 246, 43, ""+OpponentTeam[count].Maidens,24, myDefaultColor);
-					gui.Label(709, y-9+bowlerCount*30-2-7+3, 246, 43, ""+OpponentTeam[count].BowlerRuns, 24, myDefaultColor);
-					gui.Label(823, y-9+bowlerCount*30-2-7+3, 246, 43, ""+OpponentTeam[count].Wickets, 24, myDefaultColor);
+					gui.Label(84, firstRowY-9+bowlerCount*30-2-7+3, 311, 43, OpponentTeam[count].Name +"  "+"("+OpponentTeam[count].BowlerBowlingTypeLabel+")",24, myDefaultColor);
+					gui.Label(478, firstRowY-9+bowlerCount*30-2-7+3, 246, 43, ""+OpponentTeam[count].OverCount,24, myDefaultColor);
+					gui.Label(594, firstRowY-9+bowlerCount*30-2-7+3, 246, 43, ""+OpponentTeam[count].Maidens,24, myDefaultColor);
+					gui.Label(709, firstRowY-9+bowlerCount*30-2-7+3, 246, 43, ""+OpponentTeam[count].BowlerRuns, 24, myDefaultColor);
+					gui.Label(823, firstRowY-9+bowlerCount*30-2-7+3, 246, 43, ""+OpponentTeam[count].Wickets, 24, myDefaultColor);
 					if(OpponentTeam[count].isBowlerAvailable==false || OpponentTeam[count].BowlerBowlingType==BOWLER_TYPE.NONE) {
-						gui.DrawTexture(68,y-9+bowlerCount*30,813,27,IMAGE_TYPE.TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE);
+						gui.DrawTexture(68,firstRowY-9+bowlerCount*30,813,27,IMAGE_TYPE.TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE);
 					}
 					bowlerCount++;
 				}
@@ -388,15 +388,15 @@ public partial class GameManager : MonoBehaviour {
 		
 			if (isPlayerTeamWin) {
 				if (isPlayerBatting) {
-					message = "I won by playing " + Teams_lowerCase [TournamentplayerTeamIndex] + " team and defeated " + Teams_lowerCase [TournamentOppenentTeamIndex] + " by " + (10 - WicketCount) + " wickets.";
+					message = "I won by playing " + Teams_lowerCase [TournamentplayerTeamIndex] + " team and defeated " + Teams_lowerCase [TournamentOpponentTeamIndex] + " by " + (10 - WicketCount) + " wickets.";
 				} else {
-					message = "I won by playing " + Teams_lowerCase [TournamentplayerTeamIndex] + " team and defeated " + Teams_lowerCase [TournamentOppenentTeamIndex] + " by " + (TargetRuns - CurrentMatchRuns) + " runs.";
+					message = "I won by playing " + Teams_lowerCase [TournamentplayerTeamIndex] + " team and defeated " + Teams_lowerCase [TournamentOpponentTeamIndex] + " by " + (TargetRuns - CurrentMatchRuns) + " runs.";
 				}
 			} else {
 				if (isPlayerBatting == false) {
-					message = "I lost by playing " + Teams_lowerCase [TournamentplayerTeamIndex] + " team and  " + Teams_lowerCase [TournamentOppenentTeamIndex] + " Won by " + (10 - WicketCount) + " wickets.";
+					message = "I lost by playing " + Teams_lowerCase [TournamentplayerTeamIndex] + " team and  " + Teams_lowerCase [TournamentOpponentTeamIndex] + " Won by " + (10 - WicketCount) + " wickets.";
 				} else {
-					message = "I lost by playing " + Teams_lowerCase [TournamentplayerTeamIndex] + " team and  " + Teams_lowerCase [TournamentOppenentTeamIndex] + " Won by " + (TargetRuns - CurrentMatchRuns) + " runs.";
+					message = "I lost by playing " + Teams_lowerCase [TournamentplayerTeamIndex] + " team and  " + Teams_lowerCase [TournamentOpponentTeamIndex] + " Won by " + (TargetRuns - CurrentMatchRuns) + " runs.";
 				}
 			}
 		}

@@ -234,7 +234,7 @@ public partial class GameManager : MonoBehaviour
 				BatsManIndex = ((Player_Details)Player_Available[UnityEngine.Random.Range(0,Player_Available.Count)]).PlayerId ;
 
 				BatsmanScript.SharedInstance.setBatsManDetailsObject();
-				BatsMan_Selected_plate_y = y + (BatsManIndex*30)+2;
+				BatsMan_Selected_plate_y = firstRowY + (BatsManIndex*30)+2;
 				setGameStateAfter(OverChange ? GAME_STATE.INGAME:GAME_STATE.BOWLER_RETURN_TOP,4);
 				selectBatsman = false;
 				Player_Available.Clear();
@@ -244,21 +244,21 @@ public partial class GameManager : MonoBehaviour
 			
 			for(int i=0;i<OpponentTeam.Count;i++)
 			{
-				gui.DrawTexture(68, y + 22 - 32 + (i*30), 817, 29, IMAGE_TYPE.TEX_SCOREBOARD_BATTING_LINES);
-				// Row i is drawn at y - 12 + i*30.
-				gui.Label(99,y - 12 + (i*30),296,43, OpponentTeam[i].Name + " ("+OpponentTeam[i].BatsmanTypeLabel+")" , 18, myDefaultColor);
+				gui.DrawTexture(68, firstRowY + 22 - 32 + (i*30), 817, 29, IMAGE_TYPE.TEX_SCOREBOARD_BATTING_LINES);
+				// Row i is drawn at firstRowY - 12 + i*30.
+				gui.Label(99,firstRowY - 12 + (i*30),296,43, OpponentTeam[i].Name + " ("+OpponentTeam[i].BatsmanTypeLabel+")" , 18, myDefaultColor);
 				if(OpponentTeam[i].isOut)
 				{
-					gui.DrawTexture(68,y - 12 + (i*30),815,31,IMAGE_TYPE.TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE);
-					gui.Label(425,(y - 12 + (i*30)) -2,175,75,""+OpponentTeam[i].outStatus, 18, myDefaultColor);
+					gui.DrawTexture(68,firstRowY - 12 + (i*30),815,31,IMAGE_TYPE.TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE);
+					gui.Label(425,(firstRowY - 12 + (i*30)) -2,175,75,""+OpponentTeam[i].outStatus, 18, myDefaultColor);
 				}
 				else if(!OpponentTeam[i].isAvailable)
 				{
-					gui.DrawTexture(68,y - 12 + (i*30),815,31,IMAGE_TYPE.TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE);
-					gui.Label(425,(y - 12 + (i*30)) -2,175,75,""+OpponentTeam[i].outStatus, 18, myDefaultColor);
+					gui.DrawTexture(68,firstRowY - 12 + (i*30),815,31,IMAGE_TYPE.TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE);
+					gui.Label(425,(firstRowY - 12 + (i*30)) -2,175,75,""+OpponentTeam[i].outStatus, 18, myDefaultColor);
 				}
-				gui.Label(707,(y - 12 + (i*30)) -2,221,43,""+OpponentTeam[i].BatsmanRuns, 18, myDefaultColor);
-				gui.Label(812,(y - 12 + (i*30)) -2,221,43,""+OpponentTeam[i].BallsPlayed, 18, myDefaultColor);
+				gui.Label(707,(firstRowY - 12 + (i*30)) -2,221,43,""+OpponentTeam[i].BatsmanRuns, 18, myDefaultColor);
+				gui.Label(812,(firstRowY - 12 + (i*30)) -2,221,43,""+OpponentTeam[i].BallsPlayed, 18, myDefaultColor);
 			}
 		}
 		else
@@ -280,7 +280,7 @@ public partial class GameManager : MonoBehaviour
 				// can replace this.
 				BatsManIndex = ((Player_Details)Player_Available[0]).PlayerId ;
 
-				BatsMan_Selected_plate_y = y + (BatsManIndex*30)+2;
+				BatsMan_Selected_plate_y = firstRowY + (BatsManIndex*30)+2;
 				selectBatsman = false;
 				Player_Available.Clear();
 				Player_Available = null;
@@ -304,26 +304,26 @@ public partial class GameManager : MonoBehaviour
 			gui.DrawTexture(70, (BatsMan_Selected_plate_y-10), 812, 27, IMAGE_TYPE.TEX_SCOREBOARD_PLAYER_SELECTED);
 			for(int i=0;i<PlayerTeam.Count;i++)
 			{
-				gui.DrawTexture(68, y + 22 - 32 + (i*30), 817, 29, IMAGE_TYPE.TEX_SCOREBOARD_LINES);
-				gui.Label(99,y - 12 + (i*30),296,43, PlayerTeam[i].Name + " ("+PlayerTeam[i].BatsmanTypeLabel+")" , 18, myDefaultColor);
+				gui.DrawTexture(68, firstRowY + 22 - 32 + (i*30), 817, 29, IMAGE_TYPE.TEX_SCOREBOARD_LINES);
+				gui.Label(99,firstRowY - 12 + (i*30),296,43, PlayerTeam[i].Name + " ("+PlayerTeam[i].BatsmanTypeLabel+")" , 18, myDefaultColor);
 				if(PlayerTeam[i].isOut)
 				{
-					gui.DrawTexture(68,y - 12 + (i*30),815,31,IMAGE_TYPE.TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE);
-					gui.Label(425,(y - 12 + (i*30))-2,175,75,""+PlayerTeam[i].outStatus, 18, myDefaultColor);
+					gui.DrawTexture(68,firstRowY - 12 + (i*30),815,31,IMAGE_TYPE.TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE);
+					gui.Label(425,(firstRowY - 12 + (i*30))-2,175,75,""+PlayerTeam[i].outStatus, 18, myDefaultColor);
 				}
 				else if(!PlayerTeam[i].isAvailable)
 				{
-					gui.DrawTexture(68,y - 12 + (i*30),815,31,IMAGE_TYPE.TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE);
+					gui.DrawTexture(68,firstRowY - 12 + (i*30),815,31,IMAGE_TYPE.TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE);
 					// On the player side, a row that is unavailable but not out is labelled "Not
 					// out".
-					gui.Label(425,(y - 12 + (i*30)) - 2,175,75,"Not out", 18, myDefaultColor);
+					gui.Label(425,(firstRowY - 12 + (i*30)) - 2,175,75,"Not out", 18, myDefaultColor);
 				}
-				gui.Label(707,(y - 12 + (i*30)) - 2,221,43,""+PlayerTeam[i].BatsmanRuns, 18, myDefaultColor);
-				gui.Label(812,(y - 12 + (i*30)) -2,221,43,""+PlayerTeam[i].BallsPlayed, 18, myDefaultColor);
+				gui.Label(707,(firstRowY - 12 + (i*30)) - 2,221,43,""+PlayerTeam[i].BatsmanRuns, 18, myDefaultColor);
+				gui.Label(812,(firstRowY - 12 + (i*30)) -2,221,43,""+PlayerTeam[i].BallsPlayed, 18, myDefaultColor);
 				// Only available rows get a tap area.
-				if(PlayerTeam[i].isAvailable && gui.Button(68,3+(y - 12 + (i*30))-2,815,31,string.Empty,GUIStyle.none))
+				if(PlayerTeam[i].isAvailable && gui.Button(68,3+(firstRowY - 12 + (i*30))-2,815,31,string.Empty,GUIStyle.none))
 				{
-					BatsMan_Selected_plate_y = y + (i*30);
+					BatsMan_Selected_plate_y = firstRowY + (i*30);
 					BatsManIndex = i;
 				}
 			}
@@ -397,8 +397,8 @@ public partial class GameManager : MonoBehaviour
 				BatsManIndex = 0;
 				RunnerIndex = 1;
 				BatsmanScript.SharedInstance.setBatsManDetailsObject();
-				BatsMan_Selected_plate_y = y + (BatsManIndex*30) +2;
-				Runner_Selected_plate_y = y + (RunnerIndex*30) +2;
+				BatsMan_Selected_plate_y = firstRowY + (BatsManIndex*30) +2;
+				Runner_Selected_plate_y = firstRowY + (RunnerIndex*30) +2;
 				setGameStateAfter(GAME_STATE.INGAME,1.2f);
 				selectBatsman = false;
 			}
@@ -409,11 +409,11 @@ public partial class GameManager : MonoBehaviour
 
 			for(int i=0;i<OpponentTeam.Count;i++)
 			{
-				gui.DrawTexture(68, y + 22 - 32 + (i*30), 817, 29, IMAGE_TYPE.TEX_SCOREBOARD_BATTING_LINES);
-				gui.Label(84,2+y - 18 + (i*30),296,43, OpponentTeam[i].Name + " ("+OpponentTeam[i].BatsmanTypeLabel+")" , 24, myDefaultColor);
+				gui.DrawTexture(68, firstRowY + 22 - 32 + (i*30), 817, 29, IMAGE_TYPE.TEX_SCOREBOARD_BATTING_LINES);
+				gui.Label(84,2+firstRowY - 18 + (i*30),296,43, OpponentTeam[i].Name + " ("+OpponentTeam[i].BatsmanTypeLabel+")" , 24, myDefaultColor);
 				// The innings has not started yet, so runs and balls are shown as 0.
-				gui.Label(707,(3+y - 18 + (i*30)) - 2,221,43,"0", 24, myDefaultColor);
-				gui.Label(821,(3+y - 18 + (i*30)) -2,221,43,"0", 24, myDefaultColor);
+				gui.Label(707,(3+firstRowY - 18 + (i*30)) - 2,221,43,"0", 24, myDefaultColor);
+				gui.Label(821,(3+firstRowY - 18 + (i*30)) -2,221,43,"0", 24, myDefaultColor);
 			}
 		}
 		else
@@ -422,8 +422,8 @@ public partial class GameManager : MonoBehaviour
 			{
 				BatsManIndex = 0;
 				RunnerIndex = 1;
-				BatsMan_Selected_plate_y = y + (BatsManIndex*30) +2;
-				Runner_Selected_plate_y = y + (RunnerIndex*30) +2;
+				BatsMan_Selected_plate_y = firstRowY + (BatsManIndex*30) +2;
+				Runner_Selected_plate_y = firstRowY + (RunnerIndex*30) +2;
 				selectBatsman = false;
 				
 			}
@@ -448,26 +448,26 @@ public partial class GameManager : MonoBehaviour
 			gui.Label(427, (Runner_Selected_plate_y-10-4), 150, 30, "NON STRIKER",21, Color.white , TextAnchor.MiddleCenter);
 			for(int i=0;i<PlayerTeam.Count;i++)
 			{
-				gui.DrawTexture(68, y + 22 - 32 + (i*30), 817, 29, IMAGE_TYPE.TEX_SCOREBOARD_BATTING_LINES);
-				gui.Label(84,2+y - 18 + (i*30),296,43, PlayerTeam[i].Name + " ("+PlayerTeam[i].BatsmanTypeLabel+")" , 24, myDefaultColor);
+				gui.DrawTexture(68, firstRowY + 22 - 32 + (i*30), 817, 29, IMAGE_TYPE.TEX_SCOREBOARD_BATTING_LINES);
+				gui.Label(84,2+firstRowY - 18 + (i*30),296,43, PlayerTeam[i].Name + " ("+PlayerTeam[i].BatsmanTypeLabel+")" , 24, myDefaultColor);
 
 				// Taps alternate between choosing the striker and choosing the non-striker. The
 				// striker is set only on a row that is not the runner, and the runner is set only
 				// on a row that is not the striker, so the two never share a row.
-				if(selectOpener && PlayerTeam[i].isAvailable && i != RunnerIndex && gui.Button(70,y -10+(i*30)-2,812,27,string.Empty,GUIStyle.none))
+				if(selectOpener && PlayerTeam[i].isAvailable && i != RunnerIndex && gui.Button(70,firstRowY -10+(i*30)-2,812,27,string.Empty,GUIStyle.none))
 				{
-					BatsMan_Selected_plate_y = y + (i*30);
+					BatsMan_Selected_plate_y = firstRowY + (i*30);
 					BatsManIndex = i;
 					selectOpener = false;
 				}
-				else if(PlayerTeam[i].isAvailable && BatsManIndex != i && gui.Button(70,y -10+(i*30)-2,812,27,string.Empty,GUIStyle.none))
+				else if(PlayerTeam[i].isAvailable && BatsManIndex != i && gui.Button(70,firstRowY -10+(i*30)-2,812,27,string.Empty,GUIStyle.none))
 				{
-					Runner_Selected_plate_y = y + (i*30);
+					Runner_Selected_plate_y = firstRowY + (i*30);
 					RunnerIndex = i;
 					selectOpener = true;
 				}
-				gui.Label(707,(3+y - 18 + (i*30)) - 2,221,43,"0", 24, myDefaultColor);
-				gui.Label(821,(3+y - 18 + (i*30)) -2,221,43,"0", 24, myDefaultColor);
+				gui.Label(707,(3+firstRowY - 18 + (i*30)) - 2,221,43,"0", 24, myDefaultColor);
+				gui.Label(821,(3+firstRowY - 18 + (i*30)) -2,221,43,"0", 24, myDefaultColor);
 			}
 		}
 

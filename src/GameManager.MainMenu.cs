@@ -165,17 +165,17 @@ public partial class GameManager : MonoBehaviour
                       // Vertical shift for the achievement button. It stays 65 on carrier builds,
                       // where the button above is not drawn, so the achievement button moves up
                       // into the gap: 330 - 65 = 265.
-                      float i = 65f;
+                      float achievementShift = 65f;
             if (! m_CarrierBuild)
             {
-                i = 0f;
+                achievementShift = 0f;
                 if (gui.Button(10f, 265f, 58f, 58f, IMAGE_TYPE.BTN_MENU_GARDETRA_NORMAL, IMAGE_TYPE.BTN_MENU_GARDETRA_ACTIVE))
                 {
                     Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.teamapp");
                 }
             }
 
-            if (gui.Button(10f, 330f - i, 72f, 72f, IMAGE_TYPE.BTN_MENU_ACHIEVEMENT_NORMAL, IMAGE_TYPE.BTN_MENU_ACHIEVEMENT_ACTIVE))
+            if (gui.Button(10f, 330f - achievementShift, 72f, 72f, IMAGE_TYPE.BTN_MENU_ACHIEVEMENT_NORMAL, IMAGE_TYPE.BTN_MENU_ACHIEVEMENT_ACTIVE))
             {
                 RGAnalyticsManager.SendEvent("Home_Menu", "Achievements", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
                 // Carrier builds use the in-game achievement screen; other builds use the online
@@ -195,14 +195,14 @@ public partial class GameManager : MonoBehaviour
                     {
                         if (Achievement.SharedInstance.IsGPGSLoggedIn())
                         {
-                            GoToAchievemnentPage();
+                            GoToAchievementPage();
                         }
                         else
                         {
                             // Replaces any earlier handler, so repeated taps before login finishes
                             // leave only one callback that opens the page.
                             Achievement.SharedInstance.Loginsuccesshandler = null;
-                            Achievement.SharedInstance.Loginsuccesshandler = GoToAchievemnentPage;
+                            Achievement.SharedInstance.Loginsuccesshandler = GoToAchievementPage;
                             Achievement.SharedInstance.Login();
                         }
                     }

@@ -441,10 +441,10 @@ public partial class GameManager : MonoBehaviour
 		if(isPlayerInGroupA)
 		{
 			gui.DrawTexture(386.0f,128.0f,137.0f,22.0f,IMAGE_TYPE.TEX_GROUP_A_TEXT);
-			gui.DrawTexture(67.0f,205+y1*playerTeamGroupIndex,347.0f,67.0f,IMAGE_TYPE.TEX_GROUPSTANDING_SELECTION);
+			gui.DrawTexture(67.0f,205+groupRowHeight*playerTeamGroupIndex,347.0f,67.0f,IMAGE_TYPE.TEX_GROUPSTANDING_SELECTION);
 			for(int i=0;i<4;i++)
 			{
-				gui.BeginGroup(95.0f,Country_Name_Diff-94+y1*i,214,24,"0");
+				gui.BeginGroup(95.0f,groupANameOffset-94+groupRowHeight*i,214,24,"0");
 					// The country name image is eight 24-pixel rows. The 24-pixel group shows row
 					// i by shifting the image up by i*24; for example, i=5 draws at -120.
 					gui.DrawTexture(0.0f,(0-(i*24)),214,192, IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN_POINTTABLE);
@@ -454,11 +454,11 @@ public partial class GameManager : MonoBehaviour
 		else
 		{
 			gui.DrawTexture(386.0f,128.0f,137.0f,22.0f,IMAGE_TYPE.TEX_GROUP_B_TEXT);
-			gui.DrawTexture(67.0f,205+y1*playerTeamGroupIndex,347.0f,67.0f,IMAGE_TYPE.TEX_GROUPSTANDING_SELECTION);
+			gui.DrawTexture(67.0f,205+groupRowHeight*playerTeamGroupIndex,347.0f,67.0f,IMAGE_TYPE.TEX_GROUPSTANDING_SELECTION);
 			// Group B uses rows 4 to 7 of the same name image.
 			for(int i=4;i<8;i++)
 			{
-				gui.BeginGroup(95.0f,CountryNameDiff-94+y1*i,214,24,"0");
+				gui.BeginGroup(95.0f,groupBNameOffset-94+groupRowHeight*i,214,24,"0");
 				gui.DrawTexture(0.0f,(0-(i*24)),214,192, IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN_POINTTABLE);
 				gui.EndGroup();
 			}
@@ -474,7 +474,7 @@ public partial class GameManager : MonoBehaviour
 
 		// The star's x offset comes from Astrix for the player's team, and its y follows the
 		// highlighted row.
-		gui.DrawTexture(58+ Astrix[TournamentplayerTeamIndex],223+y1*playerTeamGroupIndex,13,10,IMAGE_TYPE.TEX_TOURNAMENT_GROUP_STAR);
+		gui.DrawTexture(58+ Astrix[TournamentplayerTeamIndex],223+groupRowHeight*playerTeamGroupIndex,13,10,IMAGE_TYPE.TEX_TOURNAMENT_GROUP_STAR);
 
 		
 		// The popup is drawn after the table so it covers it. The back and continue buttons below
@@ -507,7 +507,7 @@ public partial class GameManager : MonoBehaviour
 			// GetTeamInfo is given the quick-match index fields, so the tournament picks are
 			// copied into them first.
 			playerTeamIndex=TournamentplayerTeamIndex;
-			opponentTeamIndex= TournamentOppenentTeamIndex;
+			opponentTeamIndex= TournamentOpponentTeamIndex;
 
 			PlayerTeam=GetTeamInfo(playerTeamIndex); 
 			OpponentTeam=GetTeamInfo(opponentTeamIndex); 

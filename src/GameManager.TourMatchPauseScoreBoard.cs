@@ -31,7 +31,7 @@ public partial class GameManager : MonoBehaviour
 		// The flag texture is picked by offsetting from TEX_FLAG_IND, so the flag entries in
 		// IMAGE_TYPE must stay contiguous and in team-index order.
 		gui.DrawTexture (72, 210, 209, 237, IMAGE_TYPE.TEX_FLAG_IND + TournamentplayerTeamIndex);
-		gui.DrawTexture (370, 210, 209, 237, IMAGE_TYPE.TEX_FLAG_IND + TournamentOppenentTeamIndex);
+		gui.DrawTexture (370, 210, 209, 237, IMAGE_TYPE.TEX_FLAG_IND + TournamentOpponentTeamIndex);
 
 		gui.BeginGroup(665, 165, 221, 69, string.Empty);
 		// The group clips a 221x69 window over a 221x209 strip of ground names, and shifting the
@@ -177,7 +177,7 @@ public partial class GameManager : MonoBehaviour
 			PlayerPrefs.SetInt("isBattingBowling", 1);
 
 			playerTeamIndex = TournamentplayerTeamIndex;			
-			opponentTeamIndex = TournamentOppenentTeamIndex;			
+			opponentTeamIndex = TournamentOpponentTeamIndex;			
 			
 			PlayerTeam = GetTeamInfo(playerTeamIndex);
 			OpponentTeam = GetTeamInfo(opponentTeamIndex);
@@ -204,7 +204,7 @@ public partial class GameManager : MonoBehaviour
 			// Difficulty must hold an entry for each DifficultyIndex from 0 to 2.
 			RGAnalyticsManager.SendEvent("Match_Start", "tournament", "Bat_n_Bowl", string.Empty, 
 			                             TEAMS[TournamentplayerTeamIndex].ToString(),
-			                             TEAMS[TournamentOppenentTeamIndex].ToString(),
+			                             TEAMS[TournamentOpponentTeamIndex].ToString(),
 			                             Ground_indian[TourGroundIndex].ToString(),
 			                             overs[OverIndex].ToString (),
 			                             Difficulty[DifficultyIndex], string.Empty, 
@@ -268,11 +268,11 @@ public partial class GameManager : MonoBehaviour
 		}
 		
 		
-		float adjustment2 = 0;
+		float achievementsRowShift = 0;
 		
 		if(m_CarrierBuild)
 		{
-			adjustment2 = 70;
+			achievementsRowShift = 70;
 			
 			if(gui.Button(307, 330 + tOffset, 348, 60, IMAGE_TYPE.BTN_PAUSE_ACHIEVEMENTS_NORMAL, IMAGE_TYPE.BTN_PAUSE_ACHIEVEMENTS_ACTIVE, false, null, string.Empty))
 			{
@@ -281,14 +281,14 @@ public partial class GameManager : MonoBehaviour
 			}
 		}
 		
-		if(gui.Button(307, 330 + tOffset + adjustment2, 348, 60, IMAGE_TYPE.BTN_PAUSE_STORE_NORMAL, IMAGE_TYPE.BTN_PAUSE_STORE_ACTIVE, false, null, string.Empty))
+		if(gui.Button(307, 330 + tOffset + achievementsRowShift, 348, 60, IMAGE_TYPE.BTN_PAUSE_STORE_NORMAL, IMAGE_TYPE.BTN_PAUSE_STORE_ACTIVE, false, null, string.Empty))
 		{
 			Store_Batting_Tab = true;		
 			store_popup_success = false;	
 			GameStates.SetCurrent_State_TO(GAME_STATE.STORE);
 		}
 				
-		if(gui.Button(307, 400 + tOffset + adjustment2, 348, 60, IMAGE_TYPE.BTN_PAUSE_MAIN_MENU_NORMAL, IMAGE_TYPE.BTN_PAUSE_MAIN_MENU_ACTIVE, false, null, string.Empty))
+		if(gui.Button(307, 400 + tOffset + achievementsRowShift, 348, 60, IMAGE_TYPE.BTN_PAUSE_MAIN_MENU_NORMAL, IMAGE_TYPE.BTN_PAUSE_MAIN_MENU_ACTIVE, false, null, string.Empty))
 		{
 			GameStates.SetCurrent_State_TO(GAME_STATE.PAUSE_TO_MAIN_MENU);
 		}
@@ -352,12 +352,12 @@ public partial class GameManager : MonoBehaviour
 			
 			for(int i = 0; i < 11; i++) 
 			{
-				// Each row is 30 px below the previous one, starting at y.
-				gui.DrawTexture(67, y + (i*30), 828, 29, IMAGE_TYPE.TEX_SCOREBOARD_BATTING_LINES);
-				gui.Label(83,  y - 9 + i*30 + 2, 246, 43, string.Empty + TempBattingTeam[i].Name,         24, myDefaultColor);
-				gui.Label(419, y - 9 + i*30 + 2, 221, 43, string.Empty + TempBattingTeam[i].outStatus,    24, myDefaultColor);
-				gui.Label(714, y - 9 + i*30 + 2, 221, 43, string.Empty + TempBattingTeam[i].BatsmanRuns,  24, myDefaultColor);
-				gui.Label(834, y - 9 + i*30 + 2, 221, 43, string.Empty + TempBattingTeam[i].BallsPlayed,  24, myDefaultColor);
+				// Each row is 30 px below the previous one, starting at firstRowY.
+				gui.DrawTexture(67, firstRowY + (i*30), 828, 29, IMAGE_TYPE.TEX_SCOREBOARD_BATTING_LINES);
+				gui.Label(83,  firstRowY - 9 + i*30 + 2, 246, 43, string.Empty + TempBattingTeam[i].Name,         24, myDefaultColor);
+				gui.Label(419, firstRowY - 9 + i*30 + 2, 221, 43, string.Empty + TempBattingTeam[i].outStatus,    24, myDefaultColor);
+				gui.Label(714, firstRowY - 9 + i*30 + 2, 221, 43, string.Empty + TempBattingTeam[i].BatsmanRuns,  24, myDefaultColor);
+				gui.Label(834, firstRowY - 9 + i*30 + 2, 221, 43, string.Empty + TempBattingTeam[i].BallsPlayed,  24, myDefaultColor);
 			}
 			
 			if(gui.Button(765, 572, 164, 55, IMAGE_TYPE.BTN_ACHIEVEMENT_BOWLING_NORMAL, IMAGE_TYPE.BTN_ACHIEVEMENT_BOWLING_ACTIVE, false, null, string.Empty)) 
@@ -379,14 +379,14 @@ public partial class GameManager : MonoBehaviour
 			
 			for(int i = 0; i < 11; i++) 
 			{
-				gui.DrawTexture( 67, y    + (i*30),  828, 29, IMAGE_TYPE.TEX_SCOREBOARD_BOWLING_LINES);
-				gui.Label(      82, y-16 + i*30 + 9, 246, 43, string.Empty + TempBowlingTeam[i].Name,          24, myDefaultColor);
+				gui.DrawTexture( 67, firstRowY    + (i*30),  828, 29, IMAGE_TYPE.TEX_SCOREBOARD_BOWLING_LINES);
+				gui.Label(      82, firstRowY-16 + i*30 + 9, 246, 43, string.Empty + TempBowlingTeam[i].Name,          24, myDefaultColor);
 				// Overs are shown as whole overs plus a tenth per legal ball, so 2 overs and 3
 				// balls read 2.3. This only reads correctly while goodBallsThrown stays below 10.
-				gui.Label(      483, y-16 + i*30 + 9, 121, 43,  string.Empty + (TempBowlingTeam[i].OverCount + TempBowlingTeam[i].goodBallsThrown*0.1f), 24, myDefaultColor);
-				gui.Label(      601, y-16 + i*30 + 9, 121, 43,  string.Empty + TempBowlingTeam[i].Maidens,           24, myDefaultColor);
-				gui.Label(      717, y-16 + i*30 + 9, 221, 43, string.Empty + TempBowlingTeam[i].BowlerRuns,        24, myDefaultColor);
-				gui.Label(      832, y-16 + i*30 + 9, 221, 43, string.Empty + TempBowlingTeam[i].Wickets,           24, myDefaultColor);
+				gui.Label(      483, firstRowY-16 + i*30 + 9, 121, 43,  string.Empty + (TempBowlingTeam[i].OverCount + TempBowlingTeam[i].goodBallsThrown*0.1f), 24, myDefaultColor);
+				gui.Label(      601, firstRowY-16 + i*30 + 9, 121, 43,  string.Empty + TempBowlingTeam[i].Maidens,           24, myDefaultColor);
+				gui.Label(      717, firstRowY-16 + i*30 + 9, 221, 43, string.Empty + TempBowlingTeam[i].BowlerRuns,        24, myDefaultColor);
+				gui.Label(      832, firstRowY-16 + i*30 + 9, 221, 43, string.Empty + TempBowlingTeam[i].Wickets,           24, myDefaultColor);
 			}
 			
 			if(gui.Button(765, 572, 164, 55, IMAGE_TYPE.BTN_ACHIEVEMENT_BATTING_NORMAL, IMAGE_TYPE.BTN_ACHIEVEMENT_BATTING_ACTIVE, false, null, string.Empty)) 

@@ -168,10 +168,10 @@ public partial class GameManager : MonoBehaviour
             PlayerPrefs.SetInt("isPlayerInGroupA", 1);
             playerTeamGroupIndex = Group_B.IndexOf(TEAMS[TournamentplayerTeamIndex]);
         }
-        TournamentOppenentTeamIndex = GetTournamentOpponentTeam((string)TEAMS[TournamentplayerTeamIndex]);
+        TournamentOpponentTeamIndex = GetTournamentOpponentTeam((string)TEAMS[TournamentplayerTeamIndex]);
         // TourGroundIndex is only valid here because GetTournamentOpponentTeam has just set it.
         PlayerPrefs.SetInt("GroundIndex", TourGroundIndex);
-        PlayerPrefs.SetInt("TournamentOppenentTeamIndex", TournamentOppenentTeamIndex);
+        PlayerPrefs.SetInt("TournamentOppenentTeamIndex", TournamentOpponentTeamIndex);
     }
     private int GetTournamentOpponentTeam(string Player)
     {
@@ -182,25 +182,25 @@ public partial class GameManager : MonoBehaviour
         // grounds for those rounds. Round 1 uses opponent entry 1 and ground entry 4.
         if (playerTournamentRoundIndex <= 2)
         {
-            string[] Matche_teams = Matches[Player].Split(new char[] { '#' });
-            TourGroundIndex = GROUND.IndexOf(Matche_teams[playerTournamentRoundIndex + 3]);
+            string[] Match_teams = Matches[Player].Split(new char[] { '#' });
+            TourGroundIndex = GROUND.IndexOf(Match_teams[playerTournamentRoundIndex + 3]);
             ArrayList _groupteams = isPlayerInGroupA == true ? Group_A : Group_B;
-            opponentTeamGroupindex = _groupteams.IndexOf(Matche_teams[playerTournamentRoundIndex]);
+            opponentTeamGroupindex = _groupteams.IndexOf(Match_teams[playerTournamentRoundIndex]);
             // The two group teams not facing the player this round are the ones whose results get
             // simulated.
             switch (playerTournamentRoundIndex)
             {
                 case 0:
-                    otherGroupTeam_1 = _groupteams.IndexOf(Matche_teams[1]);
-                    otherGroupTeam_2 = _groupteams.IndexOf(Matche_teams[2]);
+                    otherGroupTeam_1 = _groupteams.IndexOf(Match_teams[1]);
+                    otherGroupTeam_2 = _groupteams.IndexOf(Match_teams[2]);
                     break;
                 case 1:
-                    otherGroupTeam_1 = _groupteams.IndexOf(Matche_teams[2]);
-                    otherGroupTeam_2 = _groupteams.IndexOf(Matche_teams[0]);
+                    otherGroupTeam_1 = _groupteams.IndexOf(Match_teams[2]);
+                    otherGroupTeam_2 = _groupteams.IndexOf(Match_teams[0]);
                     break;
                 case 2:
-                    otherGroupTeam_1 = _groupteams.IndexOf(Matche_teams[0]);
-                    otherGroupTeam_2 = _groupteams.IndexOf(Matche_teams[1]);
+                    otherGroupTeam_1 = _groupteams.IndexOf(Match_teams[0]);
+                    otherGroupTeam_2 = _groupteams.IndexOf(Match_teams[1]);
                     break;
             }
 
@@ -208,7 +208,7 @@ public partial class GameManager : MonoBehaviour
             // fresh.
             PlayerPrefs.SetInt("SemiFinalTeamIndex", -1);
             PlayerPrefs.SetInt("FinalTeamIndex", -1);
-            return TEAMS.IndexOf(Matche_teams[playerTournamentRoundIndex]);
+            return TEAMS.IndexOf(Match_teams[playerTournamentRoundIndex]);
 
         }
         else if (playerTournamentRoundIndex == 3)
@@ -381,7 +381,7 @@ public partial class GameManager : MonoBehaviour
         else if (m_CurrentAdtype == AdType.ADMOFI)
             Analytics.FlurryAndroid.LogEvent("START");
 	}
-    private void GoToAchievemnentPage()
+    private void GoToAchievementPage()
     {
         GameStates.SetCurrent_State_TO(GAME_STATE.ACHIEVEMENTS);
     }
@@ -419,19 +419,19 @@ public partial class GameManager : MonoBehaviour
             string result;
             // Three rewards per difficulty, in run-rate bands of <= 5, (5, 10] and > 10, valid for
             // DifficultyIndex 0 to 2. Difficulty 1 with run rate 7 gives index 4, which is 300.
-            int[] points_rewatd = { 150, 175, 200, 250, 300, 350, 400, 450, 500 };
+            int[] points_reward = { 150, 175, 200, 250, 300, 350, 400, 450, 500 };
             int points=0;
             if (InGamecontroller.SharedInstance.RunRate <= 5)
             {
-                points = points_rewatd[((PlayerPrefs.GetInt("DifficultyIndex")) * 3)+0];
+                points = points_reward[((PlayerPrefs.GetInt("DifficultyIndex")) * 3)+0];
             }
             else if (InGamecontroller.SharedInstance.RunRate > 5 && InGamecontroller.SharedInstance.RunRate <= 10)
             {
-                points = points_rewatd[((PlayerPrefs.GetInt("DifficultyIndex")) * 3) + 1];
+                points = points_reward[((PlayerPrefs.GetInt("DifficultyIndex")) * 3) + 1];
             }
             else if (InGamecontroller.SharedInstance.RunRate > 10)
             {
-                points = points_rewatd[((PlayerPrefs.GetInt("DifficultyIndex"))  * 3) + 2];
+                points = points_reward[((PlayerPrefs.GetInt("DifficultyIndex"))  * 3) + 2];
             }
 
             if (win == true)
@@ -446,10 +446,10 @@ public partial class GameManager : MonoBehaviour
                 {
                     // Tournament results always report "Bat_n_Bowl" rather than Mode. Points and
                     // coins are only sent on a win.
-                    RGAnalyticsManager.SendEvent("Match_Result", match_type, "Bat_n_Bowl", string.Empty, TEAMS[TournamentplayerTeamIndex].ToString(), TEAMS[TournamentOppenentTeamIndex].ToString(), Ground_indian[TourGroundIndex].ToString(), overs[OverIndex].ToString(), Difficulty[DifficultyIndex], result, "source", 1.ToString(), points.ToString(), PlayerPrefs.GetInt("TotalCoinsEarned").ToString());
+                    RGAnalyticsManager.SendEvent("Match_Result", match_type, "Bat_n_Bowl", string.Empty, TEAMS[TournamentplayerTeamIndex].ToString(), TEAMS[TournamentOpponentTeamIndex].ToString(), Ground_indian[TourGroundIndex].ToString(), overs[OverIndex].ToString(), Difficulty[DifficultyIndex], result, "source", 1.ToString(), points.ToString(), PlayerPrefs.GetInt("TotalCoinsEarned").ToString());
                 }
                 else
-                    RGAnalyticsManager.SendEvent("Match_Result", match_type, "Bat_n_Bowl", string.Empty, TEAMS[TournamentplayerTeamIndex].ToString(), TEAMS[TournamentOppenentTeamIndex].ToString(), Ground_indian[TourGroundIndex].ToString(), overs[OverIndex].ToString(), Difficulty[DifficultyIndex], result, string.Empty, string.Empty, string.Empty, string.Empty);
+                    RGAnalyticsManager.SendEvent("Match_Result", match_type, "Bat_n_Bowl", string.Empty, TEAMS[TournamentplayerTeamIndex].ToString(), TEAMS[TournamentOpponentTeamIndex].ToString(), Ground_indian[TourGroundIndex].ToString(), overs[OverIndex].ToString(), Difficulty[DifficultyIndex], result, string.Empty, string.Empty, string.Empty, string.Empty);
                     
 
             }
@@ -510,10 +510,10 @@ public partial class GameManager : MonoBehaviour
         if(FreeCoinsTap){
             updateTotalcoinsEarned(int.Parse(reward));
         }else if(showpowerups){
-            GiveFreePoweUps();
+            GiveFreePowerUps();
         }
     }
-    public void GiveFreePoweUps()
+    public void GiveFreePowerUps()
     {
         string Gamemode;
         if (isPlayingTournament == true)
@@ -593,7 +593,7 @@ public partial class GameManager : MonoBehaviour
                 }
                 else if (reqInfo.PlacementKey.Equals("Power_UP"))
                 {
-                    GiveFreePoweUps();
+                    GiveFreePowerUps();
                 }
 
                 ZalreLiaLogs.Log("on ad complete number of coins " + reqInfo.Quantity);

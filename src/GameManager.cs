@@ -50,13 +50,13 @@ public partial class GameManager : MonoBehaviour {
 	public static GameManager current = null;
 	public List<Player_Details> PlayerTeam = new List<Player_Details>();
 	public List<Player_Details> OpponentTeam = new List<Player_Details>();
-	int y1 = 72;
-	int Country_Name_Diff = 325;
-	int CountryNameDiff = 41;
+	int groupRowHeight = 72;
+	int groupANameOffset = 325;
+	int groupBNameOffset = 41;
 	public float StartTime;
 	public bool stopAllCoroutine=false;
 	public int[,] GroupTable = new int[4, 4];
-	int y = 147;
+	int firstRowY = 147;
 	public int TotalCoinsEarned = 0;
 	public bool battingScoreBoard = true;
 	bool Store_Batting_Tab = true;
@@ -143,7 +143,7 @@ public partial class GameManager : MonoBehaviour {
 	public int Group_B_Index = 0;
 	public int TourGroundIndex = 0;
 	public bool isPlayingTournament = false;
-	int TournamentOppenentTeamIndex = 0;
+	int TournamentOpponentTeamIndex = 0;
 	public int playerTeamGroupIndex = 0;
 	public int opponentTeamGroupindex = 0;
 	bool updatePlayerTournamentRoundIndex = true;

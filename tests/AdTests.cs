@@ -79,7 +79,7 @@ public class AdTests
 			game.Click("BTN_POPUP_INSUFFICIENT_COINS_CONTINUE_NORMAL");
 			Assert.Equal(coins + 1140, game.Manager.TotalCoinsEarned);
 
-			ZalreLia.RGUnityAdsManager.showTEmpRewardVideo();
+			ZalreLia.RGUnityAdsManager.showTempRewardVideo();
 			Assert.Equal(coins + 1640, game.Manager.TotalCoinsEarned);
 		}
 	}

@@ -253,7 +253,7 @@ namespace ZalreLia
             }
             else if (screenName.Equals("Power_UP"))
             {
-                GameManager.SharedInstance.GiveFreePoweUps();
+                GameManager.SharedInstance.GiveFreePowerUps();
             }
         }
 

@@ -37,7 +37,7 @@ namespace ZalreLia
         /// placement goes only into logs and, in ShowVideoAd, into choosing the reward.
         /// </summary>
         private static string INTERSTITIAL_PLACEMENT_NAME = "interstitial";
-        private static string REWARDEDVIDEOL_PLACEMENT_NAME = "rewarded";
+        private static string REWARDEDVIDEO_PLACEMENT_NAME = "rewarded";
         /// <summary>
         /// ShowVideoAd stores the placement here so the static result callback can pick the reward.
         /// A second show before that callback overwrites it.
@@ -103,9 +103,9 @@ namespace ZalreLia
 
         internal override bool IsRewardVideoAvailable(string placement)
         {
-            bool IsRewardVideoAvailable = Advertisement.IsReady(REWARDEDVIDEOL_PLACEMENT_NAME);
-            ZalreLiaLogs.Log("RGUnityAdsManager.IsRewardVideoAvailable()->>Called, Placement: " + placement + ", IsAdAvail: " + IsRewardVideoAvailable);
-            return IsRewardVideoAvailable;
+            bool isRewardVideoAvailable = Advertisement.IsReady(REWARDEDVIDEO_PLACEMENT_NAME);
+            ZalreLiaLogs.Log("RGUnityAdsManager.IsRewardVideoAvailable()->>Called, Placement: " + placement + ", IsAdAvail: " + isRewardVideoAvailable);
+            return isRewardVideoAvailable;
         }
 
         internal override void PreloadInterstitialAds(string placement)
@@ -123,7 +123,7 @@ namespace ZalreLia
 
         internal override void PreloadVideoAd(string placement)
         {
-            if (IsRewardVideoAvailable(REWARDEDVIDEOL_PLACEMENT_NAME))
+            if (IsRewardVideoAvailable(REWARDEDVIDEO_PLACEMENT_NAME))
             {
                 RGAdMediationManager.OnAdRequestSuccess(string.Empty, 0, false);
             }
@@ -161,7 +161,7 @@ namespace ZalreLia
             if (IsRewardVideoAvailable(placement))
             {
                 var option = new ShowOptions() { resultCallback = HandleShowResultForRewardedVideo };
-                Advertisement.Show(REWARDEDVIDEOL_PLACEMENT_NAME, option);
+                Advertisement.Show(REWARDEDVIDEO_PLACEMENT_NAME, option);
             }
             else
             {
@@ -198,7 +198,7 @@ namespace ZalreLia
                     }
                     else if (rewardPlacementName.Equals("Power_UP"))
                     {
-                        GameManager.SharedInstance.GiveFreePoweUps();
+                        GameManager.SharedInstance.GiveFreePowerUps();
                     }
                     ZalreLiaLogs.Log("RGUnityAdsManager. result is " + result);
                     break;
@@ -216,13 +216,13 @@ namespace ZalreLia
         /// Shows the rewarded placement directly, bypassing the mediation manager. When no ad is
         /// ready, this is only logged.
         /// </summary>
-        public static void showTEmpRewardVideo()
+        public static void showTempRewardVideo()
         {
             rewardPlacementName = "Free_Coins";
-            if (Advertisement.IsReady(REWARDEDVIDEOL_PLACEMENT_NAME))
+            if (Advertisement.IsReady(REWARDEDVIDEO_PLACEMENT_NAME))
             {
                 var option = new ShowOptions() { resultCallback = HandleShowResultForRewardedVideo };
-                Advertisement.Show(REWARDEDVIDEOL_PLACEMENT_NAME, option);
+                Advertisement.Show(REWARDEDVIDEO_PLACEMENT_NAME, option);
             }
             else
             {
