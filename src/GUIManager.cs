@@ -74,10 +74,6 @@ public class GUIManager : MonoBehaviour
         {
             store_popup_exit = false;
             backkeypresscount = 0;
-
-            if (GameManager.SharedInstance != null)
-            {
-            }
         }
     }
     void OnGUI()
@@ -111,10 +107,6 @@ public class GUIManager : MonoBehaviour
             // opened.
             gui.isBackKeyPressed = false;
 
-            if (GameManager.SharedInstance != null)
-            {
-            }
-
             if (RGAdSupportManager.IsInterstitialAvailable("Exit"))
             {
                 RGAdSupportManager.ShowInterstitialAd("Exit", null);
@@ -122,12 +114,6 @@ public class GUIManager : MonoBehaviour
             else
             {
                 ZalreLiaLogs.Log("NoAdAvavaliable:Exit");
-            }
-        }
-        else if (gui.isBackKeyPressed && GameStates.currentState != GAME_STATE.PAUSE_TO_MAIN_MENU && GameStates.currentState != GAME_STATE.MAIN_MENU && GameStates.currentState != GAME_STATE.HELP && GameStates.currentState != GAME_STATE.SPLASH)
-        {
-            if (GameManager.SharedInstance != null)
-            {
             }
         }
 
@@ -142,10 +128,6 @@ public class GUIManager : MonoBehaviour
         {
             backkeypresscount = 0;
             store_popup_exit = false;
-
-            if (GameManager.SharedInstance != null)
-            {
-            }
         }
 
         // Drawn after the screen and popup so the loading overlay covers both.

@@ -278,8 +278,7 @@ public partial class GameManager : MonoBehaviour {
 	void Start () {
 		PluginsManager.InitializeRGAnalytics();
 		PluginsManager.RegisterRGPushNotification();
-		PluginsManager.InitializeRGGameVariablesPlugin
-		();
+		PluginsManager.InitializeRGGameVariablesPlugin();
 		RGAdMediationManager.Initialize();
 		RGAdSupportManager.OnRewardAdCompletion = OnRewardAdCompletion;
 		myDefaultColor=new Color(44f / 255f, 58f / 255f, 105f / 255f);
@@ -332,9 +331,6 @@ public partial class GameManager : MonoBehaviour {
 				GameStates.SetCurrent_State_TO(GAME_STATE.DAILY_BONUS);
 				RGAnalyticsManager.SendEvent("Home_Menu","dailybonus",PlayerPrefs.GetInt("TempCurrentDate").ToString());
 			}
-		}
-		else
-		{
 		}
 	}
 	void OnApplicationPause(bool paused)
